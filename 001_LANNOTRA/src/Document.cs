@@ -1062,7 +1062,7 @@ namespace LANNOTRA
                 }
             }
 
-            bool fi = FileUtil.IsFileExist(Document.modulePath + id + ".ini");
+            bool fi = FileExist(Document.modulePath + id + ".ini");
             new FileInfo(Document.modulePath + id + ".ini");
             if (fi == true)
             {

@@ -16,6 +16,11 @@ namespace LANNOTRA
 	/// </summary>
 	public static class Utility
 	{
+		/// <summary>
+		/// Protocol a module is used with: 0 DCON, 1 Modbus.
+		/// </summary>
+		public enum USE_PROTOCOL { U_DCON = 0 }
+
 		public static string UseLanguage = string.Empty;
 		/// <summary>
 		/// Plugin handlers loaded by LoadIO. Entries are matched against a CIO through GetIO(), so
