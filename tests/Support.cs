@@ -14,10 +14,21 @@ namespace LANNOTRA.Tests
 
         public static void Reset()
         {
+            foreach (ClientInterface c in IOAPI.InterfaceContainer)
+            {
+                if (c._IOPort.IsOpen) c._IOPort.Close();
+            }
             IOAPI.InterfaceContainer.Clear();
             Utility.sOption = new SearchComportOption();
             Utility.objList.Clear();
             Var.Init();
+        }
+
+        /// <summary>Starts the stand-in modules of these table lines.</summary>
+        public static ModuleBus Bus(params string[] table)
+        {
+            File.WriteAllLines("table.txt", table);
+            return ModuleBus.Start("table.txt");
         }
 
         /// <summary>Every line of the log file that Document.TLog/DLog and CIO.TLog name for id.</summary>
