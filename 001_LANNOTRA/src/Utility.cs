@@ -3181,7 +3181,8 @@ namespace LANNOTRA
             {
                 notfinish = false;
             }
-            return notfinish;
+            // A stop requested while the query ran must survive the caller's SearchRun = GetIOName(io).
+            return notfinish && SearchRun;
         }
 
         /// <summary>
