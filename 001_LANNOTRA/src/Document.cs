@@ -1157,8 +1157,7 @@ namespace LANNOTRA
                 {
                     ID = msg;
                     ini.ReadINI("Slot" + slot.ToString(), "TOTAL", "0", ref msg);
-                    // TOTAL is read as decimal here, unlike LoadAutoConfigCmd.
-                    totalMsg = Convert.ToInt16(msg);
+                    totalMsg = Convert.ToInt16(msg, 16);
                     for (int i = 0; i < totalMsg; i++)
                     {
                         ini.ReadINI("Slot" + slot.ToString(), "C" + string.Format("{0:X2}", i), "0", ref msg);
@@ -1230,8 +1229,6 @@ namespace LANNOTRA
                                 ini.ReadINI("Slot" + slot.ToString(), "TOTAL", "0", ref msg);
                                 // TOTAL is parsed as hexadecimal here, matching
                                 // SaveSlotAutoConfigCmd, which writes it with {0:X2}.
-                                // GetSlotAutoConfigCmd parses it as decimal, so the two readers
-                                // disagree once the count reaches 10.
                                 totalMsg = Convert.ToInt16(msg, 16);
                                 for (int i = 0; i < totalMsg; i++)
                                 {
@@ -1491,6 +1488,7 @@ namespace LANNOTRA
                                 {
                                     o.SlotStatus = AutoConfig.SLOTOK;
                                 }
+                                configArr[slot] = o;
                                 // Each slot is reported through EventCenter as it finishes, not at
                                 // the end. A throwing handler is logged and the loop goes on.
                                 EventCenter.OnAutoConfig(slot, o);
@@ -1593,9 +1591,7 @@ namespace LANNOTRA
                         }
                     }
                 }
-                // Save receives only the file name, not autoConfigPath plus file. Where it ends up
-                // depends on INI.Save.
-                ini.Save(file);
+                ini.Save(autoConfigPath + file);
             }
             catch (Exception ex)
             {

@@ -437,6 +437,7 @@ namespace LANNOTRA
 				CIO io = new CIO();
 				io.module.ID = "";
 				io.usePort = port;
+				io.useTimeout = sOption.useTimeout;
 				io.useBaudrate = (int)BAUDRATE.MODULE_DEFAULT;
 				io.useChecksum = (short)CHECKSUM.DISABLE;
 				io.useDataBit = (int)DATABIT.MODULE_DEFAULT;
@@ -501,7 +502,7 @@ namespace LANNOTRA
 			// The UART frame format must be set before the query. Otherwise the request goes out
 			// with whatever format the port had last.
 			IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
-			ret = Protocol.GetModuleName(io, ref id);
+			ret = Protocol.GetModuleName(io, ref io.module.ID);
 			if (ret == (short)DCONERROR.RIGHTCMD)
 			{
 				string s2 = io.module.ID;
