@@ -19,6 +19,7 @@ namespace LANNOTRA.Tests
         {
             File.Delete(Config);
             Registry.CurrentUser.DeleteSubKeyTree("SOFTWARE\\Apps\\Dcon_Utility", false);
+            Document.remoteConfigPath = Platform.GetAppPath() + "\\remote_config\\";
             Utility.Init();
             string timeout = "";
             new INI(Config, false).ReadINI("COM", "timeout", "", ref timeout);
