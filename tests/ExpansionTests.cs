@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -14,25 +13,7 @@ namespace LANNOTRA.Tests
         public ExpansionTests()
         {
             Support.Reset();
-            Utility.sOption.portNumber = 11;
-            Utility.sOption.startAddress = 0;
-            Utility.sOption.endAddress = 8;
-            Utility.sOption.useTimeout = 40;
-            Utility.sOption.baudrate = new ArrayList { 6 };
-        }
-
-        private void Search(Action search, params string[] table)
-        {
-            found.Clear();
-            Action<CIO> h = io => found.Add(io);
-            EventCenter.IOFound += h;
-            using (Support.Bus(table))
-            {
-                Assert.True(Utility.OpenCom(11));
-                search();
-                Utility.CloseCom(11);
-            }
-            EventCenter.IOFound -= h;
+            Support.Options(11, 8, 6);
         }
 
         private string[] Found()
@@ -43,7 +24,7 @@ namespace LANNOTRA.Tests
         [Fact]
         public void SearchNormalRegistersAnRU87P4WithItsSlots()
         {
-            Search(Utility.SearchNormal, "COM11 2 RU-87P4 9600 N 1 0 DCON 1.05 D=81 S0=00 S1=01 S2=02 S3=02 I0=7017 I1=7060",
+            Support.Search(found, Utility.SearchNormal, "COM11 2 RU-87P4 9600 N 1 0 DCON 1.05 D=81 S0=00 S1=01 S2=02 S3=02 I0=7017 I1=7060",
                 "COM11 3 7017 9600 N 1 0 DCON B1.03", "COM11 4 7051 9600 N 1 0 DCON C1.00", "COM11 5 7044 9600 N 1 0 DCON E1.00",
                 "COM11 7 7065 9600 N 1 0 DCON D1.00");
             Assert.Equal(new[] { "RU-87P4@2/-1", "7017@3/0 ru87K", "7051@4/-1", "7044@5/-1", "7065@7/-1" }, Found());
@@ -59,7 +40,7 @@ namespace LANNOTRA.Tests
         {
             Utility.sOption.endAddress = 6;
             Utility.SearchRun = true;
-            Search(() =>
+            Support.Search(found, () =>
             {
                 Thread search = new Thread(Utility.SearchRU) { IsBackground = true };
                 search.Start();
@@ -76,14 +57,14 @@ namespace LANNOTRA.Tests
         public void EightKUnitsNameTheirSlotModulesAndMayEndTheSearch()
         {
             const string slots = "9600 N 1 0 DCON A2.30 G0=01707F120000 G3=01707F120000 T=1220 J1=1";
-            Search(Utility.SearchNormal, "COM11 1 8KE4 " + slots, "COM11 3 7017 9600 N 1 0 DCON B1.03");
+            Support.Search(found, Utility.SearchNormal, "COM11 1 8KE4 " + slots, "COM11 3 7017 9600 N 1 0 DCON B1.03");
             Assert.Equal(new[] { "8KE4@1/-1", "8017@1/0", "8017H/HS@1/1", "8120@1/2" }, Found());
             Assert.Equal(4, found[0].module.slotCount);
             Assert.Equal("8-channel analog input, 87K form", found[1].module.ioDescr);
             Assert.True(found.Skip(1).All(io => io.module.remote8K && io.module.Firmware == "A2.30"));
             Assert.False(Utility.SearchRun);
 
-            Search(Utility.SearchNormal, "COM11 1 8411 " + slots.Replace("J1=1", "J1=0"), "COM11 3 7017 9600 N 1 0 DCON B1.03");
+            Support.Search(found, Utility.SearchNormal, "COM11 1 8411 " + slots.Replace("J1=1", "J1=0"), "COM11 3 7017 9600 N 1 0 DCON B1.03");
             Assert.Equal(new[] { "8411@1/-1", "8017@1/0", "8017HS@1/1", "8120@1/2", "7017@3/-1" }, Found());
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -21,25 +20,13 @@ namespace LANNOTRA.Tests
         public SearchTests()
         {
             Support.Reset();
-            Utility.sOption.portNumber = 10;
-            Utility.sOption.startAddress = 0;
-            Utility.sOption.endAddress = 6;
-            Utility.sOption.useTimeout = 40;
-            Utility.sOption.baudrate = new ArrayList { 10, 7, 6 };
+            Support.Options(10, 6, 10, 7, 6);
         }
 
         /// <summary>Runs the search with the stand-in modules and gives what FindIO reported.</summary>
         private string[] Search(Action search, params string[] table)
         {
-            Action<CIO> h = io => found.Add(io);
-            EventCenter.IOFound += h;
-            using (Support.Bus(table))
-            {
-                Assert.True(Utility.OpenCom(10));
-                search();
-                Utility.CloseCom(10);
-            }
-            EventCenter.IOFound -= h;
+            Support.Search(found, search, table);
             Assert.Equal(found, IOAPI.GetClient(0, 10));
             return found.Select(io => string.Join(" ", io.module.ID, io.netAddress, io.useBaudrate, io.useParity, io.useStopBit,
                 io.useChecksum, io.useProtocol, io.module.Firmware, io.supportedProtocol)).OrderBy(s => s).ToArray();
@@ -64,8 +51,7 @@ namespace LANNOTRA.Tests
         [Fact]
         public void SearchRUProbesTheHighHalfAndRunsUntilStopped()
         {
-            Utility.sOption.endAddress = 4;
-            Utility.sOption.baudrate = new ArrayList { 6 };
+            Support.Options(10, 4, 6);
             Utility.SearchRun = true;
             string[] result = Search(() =>
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
@@ -29,6 +30,33 @@ namespace LANNOTRA.Tests
         {
             File.WriteAllLines("table.txt", table);
             return ModuleBus.Start("table.txt");
+        }
+
+        /// <summary>
+        /// Search options for the port: addresses 0..end, a 40 ms timeout, these baud indexes.
+        /// </summary>
+        public static void Options(short port, short end, params int[] bauds)
+        {
+            Utility.sOption.portNumber = port;
+            Utility.sOption.startAddress = 0;
+            Utility.sOption.endAddress = end;
+            Utility.sOption.useTimeout = 40;
+            Utility.sOption.baudrate = new ArrayList(bauds);
+        }
+
+        /// <summary>Runs the search on the options' port with these stand-in modules; found gets what FindIO reports.</summary>
+        public static void Search(List<CIO> found, Action search, params string[] table)
+        {
+            found.Clear();
+            Action<CIO> h = io => found.Add(io);
+            EventCenter.IOFound += h;
+            using (Bus(table))
+            {
+                Xunit.Assert.True(Utility.OpenCom(Utility.sOption.portNumber));
+                search();
+                Utility.CloseCom(Utility.sOption.portNumber);
+            }
+            EventCenter.IOFound -= h;
         }
 
         /// <summary>Every line of the log file that Document.TLog/DLog and CIO.TLog name for id.</summary>

@@ -51,19 +51,12 @@ namespace LANNOTRA
         /// </summary>
         public static short GetModuleProtocol(CIO io, ref CmdDebug m, ref byte addr, ref byte protocol)
         {
-            string text = string.Empty;
-            short ret = Query(io, ref m, "P", 0x08, ref text);
+            List<int> digits = new List<int>();
+            short ret = QueryHex(io, ref m, "P", 0x08, 1, 2, digits);
             if (ret == (short)DCONERROR.RIGHTCMD)
             {
-                try
-                {
-                    addr = Convert.ToByte(text.Substring(0, 1), 16);
-                    protocol = Convert.ToByte(text.Substring(1, 1), 16);
-                }
-                catch (Exception)
-                {
-                    return IOAPI.BAD_REPLY;
-                }
+                addr = (byte)digits[0];
+                protocol = (byte)digits[1];
             }
             return ret;
         }
@@ -74,21 +67,14 @@ namespace LANNOTRA
         /// </summary>
         public static short GetCommunicationPara(CIO io, ref CmdDebug m, ref byte supportedLLC, ref byte enableLLC, ref byte addr, ref byte protocol)
         {
-            string text = string.Empty;
-            short ret = Query(io, ref m, "C", 0x05, ref text);
+            List<int> fields = new List<int>();
+            short ret = QueryHex(io, ref m, "C", 0x05, 2, 4, fields);
             if (ret == (short)DCONERROR.RIGHTCMD)
             {
-                try
-                {
-                    addr = Convert.ToByte(text.Substring(0, 2), 16);
-                    supportedLLC = Convert.ToByte(text.Substring(2, 2), 16);
-                    enableLLC = Convert.ToByte(text.Substring(4, 2), 16);
-                    protocol = Convert.ToByte(text.Substring(6, 2), 16);
-                }
-                catch (Exception)
-                {
-                    return IOAPI.BAD_REPLY;
-                }
+                addr = (byte)fields[0];
+                supportedLLC = (byte)fields[1];
+                enableLLC = (byte)fields[2];
+                protocol = (byte)fields[3];
             }
             return ret;
         }
@@ -127,11 +113,11 @@ namespace LANNOTRA
             return code;
         }
 
-        /// <summary>A DCON query whose reply text is hex numbers of width digits each.</summary>
-        internal static short QueryHex(CIO io, ref CmdDebug m, string dconCmd, int width, List<int> values)
+        /// <summary>A query whose reply text is at least count hex numbers of width digits each.</summary>
+        internal static short QueryHex(CIO io, ref CmdDebug m, string dconCmd, byte subFunction, int width, int count, List<int> values)
         {
             string text = string.Empty;
-            short ret = Query(io, ref m, dconCmd, 0, ref text);
+            short ret = Query(io, ref m, dconCmd, subFunction, ref text);
             if (ret != (short)DCONERROR.RIGHTCMD)
             {
                 return ret;
@@ -147,7 +133,7 @@ namespace LANNOTRA
             {
                 return IOAPI.BAD_REPLY;
             }
-            return values.Count > 0 ? ret : IOAPI.BAD_REPLY;
+            return values.Count >= count ? ret : IOAPI.BAD_REPLY;
         }
 
         /// <summary>
@@ -251,7 +237,7 @@ namespace LANNOTRA
         public static short GetRUDipSwitch(CIO io, ref CmdDebug m, ref byte runOffon, byte[] bitArr)
         {
             List<int> dip = new List<int>();
-            short ret = Protocol.QueryHex(io, ref m, "D", 2, dip);
+            short ret = Protocol.QueryHex(io, ref m, "D", 0, 2, 1, dip);
             if (ret == (short)DCONERROR.RIGHTCMD)
             {
                 Utility.toBinary((uint)dip[0], 8, bitArr);
@@ -263,7 +249,7 @@ namespace LANNOTRA
         public static short GetHotSwapSlotStatus(CIO io, ref CmdDebug m, short slot, ref short slotStatus)
         {
             List<int> status = new List<int>();
-            short ret = Protocol.QueryHex(io, ref m, "S" + slot, 2, status);
+            short ret = Protocol.QueryHex(io, ref m, "S" + slot, 0, 2, 1, status);
             if (ret == (short)DCONERROR.RIGHTCMD)
             {
                 slotStatus = (short)status[0];
@@ -288,7 +274,7 @@ namespace LANNOTRA
         public static short GetSlotIO(CIO io, ref CmdDebug m, SlotIO slot, short group)
         {
             List<int> ids = new List<int>();
-            short ret = Protocol.QueryHex(io, ref m, "G" + group, 3, ids);
+            short ret = Protocol.QueryHex(io, ref m, "G" + group, 0, 3, 1, ids);
             int first = group == (short)SLOTINDEX.SLOT_IO_II ? 4 : 0;
             for (int i = 0; ret == (short)DCONERROR.RIGHTCMD && i < ids.Count && first + i < slot.id.Length; i++)
             {
@@ -300,7 +286,7 @@ namespace LANNOTRA
         public static short GetSlotType(CIO io, ref CmdDebug m, SlotIO slot)
         {
             List<int> types = new List<int>();
-            short ret = Protocol.QueryHex(io, ref m, "T", 1, types);
+            short ret = Protocol.QueryHex(io, ref m, "T", 0, 1, 1, types);
             for (int i = 0; ret == (short)DCONERROR.RIGHTCMD && i < types.Count && i < slot.type.Length; i++)
             {
                 slot.type[i] = types[i];
@@ -316,7 +302,7 @@ namespace LANNOTRA
         public static short Get_8017H_Jump(CIO io, ref CmdDebug m, ref short jump)
         {
             List<int> value = new List<int>();
-            short ret = Protocol.QueryHex(io, ref m, "J" + io.slotLocate, 1, value);
+            short ret = Protocol.QueryHex(io, ref m, "J" + io.slotLocate, 0, 1, 1, value);
             if (ret == (short)DCONERROR.RIGHTCMD)
             {
                 jump = (short)value[0];
