@@ -79,6 +79,7 @@ namespace LANNOTRA
                 m.Replies["F"] = f[8];
                 m.Replies["P"] = "00";
                 m.Replies["C"] = m.Address.ToString("X2") + "0000" + code.ToString("X2");
+                // CC, the DCON baud code, counts as the library's baud indexes do: 06 is 9600.
                 m.Replies["2"] = "00" + Array.IndexOf(new int[] { 110, 300, 600, 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 }, m.Baud).ToString("X2") + (m.Checksum ? "40" : "00");
                 for (int i = 9; i < f.Length; i++)
                 {

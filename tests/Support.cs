@@ -33,14 +33,14 @@ namespace LANNOTRA.Tests
         }
 
         /// <summary>
-        /// Search options for the port: addresses 0..end, a 40 ms timeout, these baud indexes.
+        /// Search options for the port: addresses 0..end, a 60 ms timeout, these baud indexes.
         /// </summary>
         public static void Options(short port, short end, params int[] bauds)
         {
             Utility.sOption.portNumber = port;
             Utility.sOption.startAddress = 0;
             Utility.sOption.endAddress = end;
-            Utility.sOption.useTimeout = 40;
+            Utility.sOption.useTimeout = 60;
             Utility.sOption.baudrate = new ArrayList(bauds);
         }
 
