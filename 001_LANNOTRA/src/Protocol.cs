@@ -22,7 +22,6 @@ namespace LANNOTRA
         {
             CIO probe = new CIO();
             probe.usePort = io.usePort;
-            probe.slotLocate = slot;
             probe.useTimeout = BACKPLANE_TIMEOUT;
             string id = string.Empty;
             short ret = GetModuleName(probe, ref id);
