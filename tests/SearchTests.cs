@@ -10,6 +10,7 @@ namespace LANNOTRA.Tests
     {
         private static readonly string[] Table = {
             "COM10 1 7017 9600 N 1 0 DCON B1.03",
+            "COM10 2 7017 19200 N 2 1 DCON B7.07",
             "COM10 3 7060 115200 O 1 1 DCON A2.10 P=01",
             "COM10 4 7051 19200 N 2 0 RTU C1.00",
             "COM10 6 7065 9600 E 1 0 ASCII D1.00",
@@ -35,7 +36,7 @@ namespace LANNOTRA.Tests
         [Fact]
         public void SearchNormalFindsEachModuleOnce()
         {
-            Assert.Equal(new[] { "7017 1 6 0 1 0 0 B1.03 0", "7051 4 7 0 2 0 1 C1.00 1", "7060 3 10 1 1 1 0 A2.10 1", "7065 6 6 2 1 0 2 D1.00 2" },
+            Assert.Equal(new[] { "7017 1 6 0 1 0 0 B1.03 0", "7017 2 7 0 2 1 0 B7.07 0", "7051 4 7 0 2 0 1 C1.00 1", "7060 3 10 1 1 1 0 A2.10 1", "7065 6 6 2 1 0 2 D1.00 2" },
                 Search(Utility.SearchNormal, Table));
             Assert.False(Utility.SearchRun);
         }

@@ -2684,8 +2684,7 @@ namespace LANNOTRA
                 rId.Length >= (int)MODULESTR.MODUBS_RTU)
             {
                 Document.LoadModuleINI(rId, ref io);
-                // Same N82-then-N81 double check as in the search loops. Here the UART is not
-                // switched back on the N82 path.
+                // Same N82-then-N81 double check as in the search loops.
                 if (io.useParity == (int)PARITY.MODULE_DEFAULT &&
                    io.useStopBit == (int)STOPBIT.N82)
                 {
@@ -2705,6 +2704,7 @@ namespace LANNOTRA
                         io.useParity = (short)PARITY.MODULE_DEFAULT;
                         io.useStopBit = (short)STOPBIT.N82;
                         io.parityIndex = 1;
+                        IOAPI.uart_ChangeFormat(io.usePort, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
                     }
                 }
 
