@@ -19,18 +19,25 @@ namespace LANNOTRA.Tests
         {
             File.Delete(Config);
             Registry.CurrentUser.DeleteSubKeyTree("SOFTWARE\\Apps\\Dcon_Utility", false);
-            Document.remoteConfigPath = Platform.GetAppPath() + "\\remote_config\\";
+            Registry.CurrentUser.CreateSubKey("SOFTWARE\\Apps\\Dcon_Utility").SetValue("Remote", Support.App("T0remote/"));
             Utility.Init();
             string timeout = "";
             new INI(Config, false).ReadINI("COM", "timeout", "", ref timeout);
             Assert.Equal("300", timeout);
             RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Apps\\Dcon_Utility");
-            Assert.Equal(Platform.GetAppPath() + "\\auto_Config\\", key.GetValue("Path"));
-            Assert.Equal(Platform.GetAppPath() + "\\remote_config\\", key.GetValue("Remote"));
+            Assert.Equal(Platform.GetAppPath() + "\\auto_config\\", key.GetValue("Path"));
+            Assert.Equal(key.GetValue("Path"), Document.autoConfigPath);
+            Assert.Equal(Support.App("T0remote/"), Document.remoteConfigPath);
 
             new INI(Config, true).WriteINI("COM", "timeout", "123");
             Utility.Init();
             Assert.Equal(123, Utility.sOption.useTimeout);
+            File.WriteAllText(Support.App("auto_config/T0INIT.ini"), "[Slot1]\nID=87017\nTOTAL=01\nC00=24221N\n");
+            using (Support.Bus("SLOT1 0 87017 115200 N 1 0 DCON A1.10"))
+                Assert.True(Document.LoadAutoConfigCmd("T0INIT.ini"));
+            File.Delete(Support.App("auto_config/T0INIT2.ini"));
+            Document.SaveSlotAutoConfigCmd("T0INIT2.ini");
+            Assert.Contains("C00=24221N", File.ReadAllText(Support.App("auto_config/T0INIT2.ini")));
         }
 
         [Fact]

@@ -50,7 +50,7 @@ namespace LANNOTRA
 
             string remoteDefaultPath = remoteConfigPath;
 
-            string pathInReg = Platform.GetAppPath() + "\\auto_Config\\";
+            string pathInReg = Platform.GetAppPath() + "\\auto_config\\";
 
             string softList_Path = "SOFTWARE\\Apps\\Dcon_Utility";
 
@@ -118,20 +118,19 @@ namespace LANNOTRA
             exePath = r.OpenSubKey(softList_Path);
             if (exePath != null)
             {
-                // A missing value sets the field to null until the next start, because only the
-                // registry is written here, not the field.
+                // A missing value takes the default that is written to the registry.
                 autoConfigPath = (string)exePath.GetValue("Path");
+                remoteConfigPath = (string)exePath.GetValue("Remote");
                 if (autoConfigPath == null)
                 {
+                    autoConfigPath = pathInReg;
                     exePath = r.CreateSubKey(softList_Path);
                     exePath.SetValue("Path", pathInReg);
                     exePath.Close();
                 }
-                // If the branch above ran, exePath is already closed here. Reading from it throws
-                // ObjectDisposedException.
-                remoteConfigPath = (string)exePath.GetValue("Remote");
                 if (remoteConfigPath == null)
                 {
+                    remoteConfigPath = remoteDefaultPath;
                     exePath = r.CreateSubKey(softList_Path);
                     exePath.SetValue("Remote", remoteDefaultPath);
                     exePath.Close();
