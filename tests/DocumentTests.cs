@@ -137,6 +137,14 @@ namespace LANNOTRA.Tests
             Assert.True(Document.LoadModuleINI("T0SAVE", ref back));
             Assert.Equal(6, back.module.doCh);
             Assert.Equal("Relay", back.module.moduleClass);
+            CIO remote = new CIO();
+            remote.module.remote8K = true; remote.module.ioDescr = "remote"; remote.module.moduleDLL = "R.dll"; remote.module.moduleClass = "RemoteForm";
+            Assert.True(Document.SaveModuleINI("T0SAVE", remote));
+            Assert.True(Document.LoadModuleINI("T0SAVE", ref back));
+            Assert.Equal("Relay", back.module.moduleClass);
+            back.module.remote8K = true;
+            Assert.True(Document.LoadModuleINI("T0SAVE", ref back));
+            Assert.Equal("R.dll RemoteForm", back.module.moduleDLL + " " + back.module.moduleClass);
             string total = "", m1 = "";
             INI ini = new INI(file, false);
             ini.ReadINI("MODULE", "TOTAL", "", ref total);

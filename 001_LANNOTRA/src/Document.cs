@@ -334,10 +334,10 @@ namespace LANNOTRA
                 ini.WriteINI(id, "COUNT_FREQ_CHANNEL_COUNT", o.module.cfCh.ToString());
                 ini.WriteINI(id, "PWM_CHANNEL_COUNT", o.module.pwmCh.ToString());
                 ini.WriteINI(id, "DESCRIPTION", o.module.ioDescr);
-                // Only FORMDLL and CLASS are written, so REMOTE8K values are never updated here.
-                ini.WriteINI(id, "FORMDLL", o.module.moduleDLL);
+                // Remote modules keep their DLL and class under the keys LoadModuleINI reads.
+                ini.WriteINI(id, o.module.remote8K ? "REMOTE8KDLL" : "FORMDLL", o.module.moduleDLL);
                 ini.WriteINI(id, "NAMESPACE", o.module.moduleNameSpace);
-                ini.WriteINI(id, "CLASS", o.module.moduleClass);
+                ini.WriteINI(id, o.module.remote8K ? "REMOTE8KCLASS" : "CLASS", o.module.moduleClass);
                 return true;
             }
             else
