@@ -82,7 +82,7 @@ namespace LANNOTRA.Tests
             io.SaveDCONPool(true, false);
             string[] titles = Lines("dcon/codeList/7017_DCONCmdList.ini").Where(l => l.StartsWith("io.dconTitleList")).Select(l => l.Split('"')[1]).ToArray();
             Assert.Equal(new[] { "GET_MODULE_NAME", "GET_MODULE_FIRMWARE", "GET_MODULE_CONFIG", "GET_MODULE_PROTOCOL", "SET_MODULE_PROTOCOL",
-                "OUTPUT_DO", "READ_DO", "SET_TYPE", "GET_TYPE", "READ_AI", "GET_WDT_TIMER_ENABLE", "SET_WDT_TIMER_ENABLE", "READ_WDT_STATUS", "CLEAR_WDT_ALARM", "HOST_OK" }, titles);
+                "OUTPUT_DO", "READ_DO", "SET_TYPE", "GET_TYPE", "READ_AI", "ENABLE_LEDS", "GET_WDT_TIMER_ENABLE", "SET_WDT_TIMER_ENABLE", "READ_WDT_STATUS", "CLEAR_WDT_ALARM", "HOST_OK" }, titles);
             string list = File.ReadAllText(Support.App("dcon/codeList/7017_DCONCmdList.ini"));
             Assert.Contains("io.dconRecList.Add(\"!010D0900\");", list);
             Assert.Contains("io.dconRecList.Add(\"!0001\");", list);

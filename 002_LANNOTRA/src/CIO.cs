@@ -826,10 +826,11 @@ namespace LANNOTRA {
                     }
                 }
 
-                // The default and watchdog groups are added without flags, so they stay unflagged
-                // and SaveDCONPool treats them as still to be written.
+                // The default and watchdog groups come last, flagged like the others, so
+                // SaveDCONPool writes them too.
                 if (otherCmdPool.Count > 0) {
                     foreach (DCONReg other in otherCmdPool) {
+                        other.hasDefined = true;
                         orderedPool.Add(other);
                     }
                 }
