@@ -79,6 +79,7 @@ namespace LANNOTRA.Tests
             Assert.Equal(new[] { "OUTPUT_DO", "READ_DO", "SET_TYPE", "GET_TYPE", "READ_AI", "GET_MODULE_NAME", "GET_MODULE_PROTOCOL", "ENABLE_LEDS", "HOST_OK" },
                 io.SaveDCONPool(false, false).Select(r => r.cmdName));
 
+            File.WriteAllText(Document.modulePath + "PDS-782.ini", "");
             io.SaveDCONPool(true, false);
             string[] titles = Lines("dcon/codeList/7017_DCONCmdList.ini").Where(l => l.StartsWith("io.dconTitleList")).Select(l => l.Split('"')[1]).ToArray();
             Assert.Equal(new[] { "GET_MODULE_NAME", "GET_MODULE_FIRMWARE", "GET_MODULE_CONFIG", "GET_MODULE_PROTOCOL", "SET_MODULE_PROTOCOL",
@@ -92,6 +93,7 @@ namespace LANNOTRA.Tests
             string[] non = Lines("dcon/dcon_NonSupportList.txt");
             Assert.Contains("7060", non);
             Assert.DoesNotContain("8017", non);
+            Assert.DoesNotContain("PDS-782", non);
         }
 
         [Fact]

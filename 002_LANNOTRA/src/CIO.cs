@@ -1146,8 +1146,7 @@ namespace LANNOTRA {
                 } else
                     Block = true;
                 if (!Block) {
-                    // Needs a name of at least two characters; because only two characters are
-                    // taken, the three-letter "PDS" test never matches.
+                    // Needs a name of at least two characters; "PDS" is tested on the whole name.
                     Legacy = modName.Substring(0, 2);
                     if (protocol <1) {
                         // Unsupported modules whose first two characters are in this prefix list
@@ -1159,7 +1158,7 @@ namespace LANNOTRA {
                                         && Legacy!= "8K"  && Legacy != "81"
                                         && Legacy != "91" && Legacy != "WD"
                                         && Legacy != "US" && Legacy != "RU"
-                                        && Legacy != "PDS")
+                                        && !modName.StartsWith("PDS"))
                     noChanged.Add(modName);
                     } else {
                         if (Legacy != "80" && Legacy != "87" && Legacy != "97"
@@ -1168,7 +1167,7 @@ namespace LANNOTRA {
                                         && Legacy!= "8K"  && Legacy != "81"
                                         && Legacy != "91" && Legacy != "WD"
                                         && Legacy != "US" && Legacy != "RU"
-                                        && Legacy != "PDS")
+                                        && !modName.StartsWith("PDS"))
                     noChanged.Add(modName);
                     }
                 }
