@@ -118,6 +118,7 @@ namespace LANNOTRA.Tests
             Assert.False(Utility.RemovePlugIn(new CIO { netAddress = 5, module = io.module }));
             Assert.True(Utility.RemovePlugIn(io));
             Assert.Empty(Utility.objList);
+            Assert.False(Utility.RemovePlugIn(new CIO { usePort = 2, netAddress = 4, module = io.module }));
             Assert.False(Utility.SearchRun);
         }
 

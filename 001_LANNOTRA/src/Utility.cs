@@ -287,10 +287,8 @@ namespace LANNOTRA
 		}
 
 		/// <summary>
-		/// Removes the first entry that matches on module ID, protocol, address, checksum, data
-		/// bits, parity, stop bits and offline flag. Port and baud rate are not compared here,
-		/// unlike in LoadIO. The loop exits right after RemoveAt, so the list is not enumerated
-		/// after it changes.
+		/// Removes the first entry that matches on the ten fields that LoadIO compares. The loop
+		/// exits right after RemoveAt, so the list is not enumerated after it changes.
 		/// </summary>
 		public static bool RemovePlugIn(CIO io)
 		{
@@ -300,7 +298,9 @@ namespace LANNOTRA
 			foreach(IPlugin xobj in objList)
 			{
 				CIO xio = xobj.GetIO();
-				if (xio.module.ID == io.module.ID
+				if (xio.usePort == io.usePort
+					&& xio.useBaudrate == io.useBaudrate
+					&& xio.module.ID == io.module.ID
 					&& xio.useProtocol == io.useProtocol
 					&& xio.netAddress == io.netAddress
 					&& xio.useChecksum == io.useChecksum
