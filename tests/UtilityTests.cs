@@ -54,6 +54,8 @@ namespace LANNOTRA.Tests
             Assert.Equal("3.14", Utility.Float2Str(3.14159f, 1, 2));
             Assert.Equal("00042", Utility.Float2Str(42f, 3, 0));
             Assert.Equal("", Utility.Float2Str(1f, 5, 1));
+            Assert.Equal(new[] { "0001.50", "002.2500", "0002.2500" },
+                new[] { Utility.Float2Str(1.5f, 4, 2), Utility.Float2Str(2.25f, 3, 4), Utility.Float2Str(2.25f, 4, 4) });
             Assert.Equal("03.142", Utility.Double2Str(3.14159, 2, 3));
             Assert.Equal("0.5000", Utility.Double2Str(0.5, 3, 4));
             Assert.Equal("00FF", Utility.Hex(255, 4));
@@ -116,9 +118,9 @@ namespace LANNOTRA.Tests
 
             Utility.SearchRun = true;
             Assert.False(Utility.RemovePlugIn(new CIO { netAddress = 5, module = io.module }));
+            Assert.False(Utility.RemovePlugIn(new CIO { usePort = 2, netAddress = 4, module = io.module }));
             Assert.True(Utility.RemovePlugIn(io));
             Assert.Empty(Utility.objList);
-            Assert.False(Utility.RemovePlugIn(new CIO { usePort = 2, netAddress = 4, module = io.module }));
             Assert.False(Utility.SearchRun);
         }
 

@@ -2451,7 +2451,7 @@ namespace LANNOTRA
                     else if (Numpoint == 3)
                         tmp = String.Format("{0:000.00}", fv);
                     else if (Numpoint == 4)
-                        tmp = String.Format("{0:00000.00}", fv);
+                        tmp = String.Format("{0:0000.00}", fv);
                     break;
                 case 3:
                     if(Numpoint == 1)
@@ -2469,9 +2469,9 @@ namespace LANNOTRA
                     else if (Numpoint == 2)
                         tmp = String.Format("{0:00.0000}", fv);
                     else if (Numpoint == 3)
-                        tmp = String.Format("{0:0000.0000}", fv);
+                        tmp = String.Format("{0:000.0000}", fv);
                     else if (Numpoint == 4)
-                        tmp = String.Format("{0:00000.0000}", fv);
+                        tmp = String.Format("{0:0000.0000}", fv);
                     break;
             }
 
