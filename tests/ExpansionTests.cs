@@ -66,6 +66,11 @@ namespace LANNOTRA.Tests
 
             Support.Search(found, Utility.SearchNormal, "COM11 1 8411 " + slots.Replace("J1=1", "J1=0"), "COM11 3 7017 9600 N 1 0 DCON B1.03");
             Assert.Equal(new[] { "8411@1/-1", "8017@1/0", "8017HS@1/1", "8120@1/2", "7017@3/-1" }, Found());
+
+            // Newer firmware: each slot is named by its own real slot ID, or by its slot ID when it has none.
+            Support.Search(found, Utility.SearchNormal, "COM11 1 8411 9600 N 1 0 DCON A5.00 G0=080080000000 G3=080080000000 T=2200 R0=8041",
+                "COM11 3 7017 9600 N 1 0 DCON B1.03");
+            Assert.Equal(new[] { "8411@1/-1", "8041@1/0", "8080@1/1", "7017@3/-1" }, Found());
         }
     }
 }

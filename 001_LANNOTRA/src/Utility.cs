@@ -2977,12 +2977,12 @@ namespace LANNOTRA
                                 if (slot.id[i] != (int)SLOTSTATUS.EMPTY_SLOT &&
                                    slot.id[i] != (int)SLOTSTATUS.SLOT_USING)
                                 {
+                                    // Each slot starts without a real slot ID, so one read
+                                    // for an earlier slot never names this one.
+                                    ioID = string.Empty;
                                     if (versionVal > (int)DCONFIRM._REAL_SLOT_ID)
                                     {
                                         m = new CmdDebug("GetMCURealSlotID");
-                                        // ioID is declared once outside the slot loop. A value
-                                        // read for an earlier slot remains when this read is
-                                        // skipped or fails.
                                         ret = i8KProtocol.GetMCURealSlotID(mIO, ref m, ref ioID);
                                     }
                                     if (slot.type[i] == (int)SLOTTYPE.I84KW)
@@ -3107,10 +3107,15 @@ namespace LANNOTRA
                                             if (versionVal >= (int)DCONFIRM._UP_8KWM_w_MCU)
                                             {
                                                 // With newer firmware and no real slot ID, the
-                                                // module ID is left unset.
+                                                // slot ID names the module, as on older firmware.
                                                 if (ioID != string.Empty)
                                                 {
                                                     mIO.module.ID = ioID;
+                                                }
+                                                else
+                                                {
+                                                    mIO.module.ID = "80" +
+                                                        slot.id[i].ToString("X2");
                                                 }
                                             }
                                             else
