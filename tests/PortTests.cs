@@ -90,12 +90,20 @@ namespace LANNOTRA.Tests
             ClientInterface c = Assert.Single(IOAPI.InterfaceContainer);
             Assert.Equal(new object[] { (short)8, 9600, Parity.Even, StopBits.Two }, new object[] { c.portIndex, c._IOPort.BaudRate, c._IOPort.Parity, c._IOPort.StopBits });
             CIO back = Assert.Single(c);
-            Assert.Equal(new object[] { "I-7017", "analog input", (short)8, (short)5, (short)-1, (short)200, 6, (short)2, (short)2 },
+            Assert.Equal(new object[] { "7017", "analog input", (short)8, (short)5, (short)-1, (short)200, 6, (short)2, (short)2 },
                 new object[] { back.module.ID, back.module.ioDescr, back.module.aiCh, back.netAddress, back.slotLocate, back.useTimeout, back.useBaudrate, back.useParity, back.useStopBit });
             ServiceCmd s = Assert.Single(back.module.cmdList);
             Assert.Equal(new object[] { (short)2, "#05", (short)0x1A, "#05N", 500u }, new object[] { s.serviceType, s.readCmd, s.readTypeCode, s.writeCmd, s.updateInterval });
             Assert.True(Document.LoadSearchIOInfo());
             Assert.Single(IOAPI.InterfaceContainer);
+
+            // An interface that is not a serial port is skipped with its devices.
+            File.WriteAllText(Support.App("system/io.ini"), "[Driver]\nInterfaceCount=2\n[Interface_00]\nInterfaceType=1\nDeviceCount=1\n"
+                + "[Interface_00_Device_000]\nDeviceName=I-7017\n[Interface_01]\nPort=9\nDeviceCount=1\n[Interface_01_Device_000]\nDeviceName=M-7051\n");
+            IOAPI.InterfaceContainer.Clear();
+            Assert.True(Document.LoadSearchIOInfo());
+            c = Assert.Single(IOAPI.InterfaceContainer);
+            Assert.Equal("9 7051", c.portIndex + " " + Assert.Single(c).module.ID);
         }
     }
 }

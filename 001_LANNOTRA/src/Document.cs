@@ -694,8 +694,8 @@ namespace LANNOTRA
 
                     ini.ReadINI("Interface_" + string.Format("{0:00}", i), "InterfaceType", "0", ref msg);
                     useInterface = Convert.ToInt16(msg);
-                    // Only type 0, meaning a serial port, creates an interface. For other types,
-                    // InterfaceContainer[i] assumes one already exists at that index.
+                    // Only type 0, meaning a serial port, creates an interface. Other types are
+                    // skipped with their devices.
                     if (useInterface == 0)//port
                     {
                         ini.ReadINI("Interface_" + string.Format("{0:00}", i), "Port", "0", ref msg);
@@ -742,10 +742,10 @@ namespace LANNOTRA
                     {
                         //not used
                         ini.ReadINI("Interface_" + string.Format("{0:00}", i), "IP", "192.168.0.1", ref msg);
+                        continue;
                     }
-                    // This depends on uart_Create appending exactly one interface per entry, so
-                    // the container index matches i.
-                    ClientInterface deviceContainer = IOAPI.InterfaceContainer[i];
+                    // The interface that uart_Create has just appended takes this entry's devices.
+                    ClientInterface deviceContainer = IOAPI.InterfaceContainer[IOAPI.InterfaceContainer.Count - 1];
                     ini.ReadINI("Interface_" + string.Format("{0:00}", i), "DeviceCount", "0", ref msg);
                     int iDeviceCnt = Convert.ToInt32(msg);
                     for (int j = 0; j < iDeviceCnt; j++)
@@ -760,7 +760,8 @@ namespace LANNOTRA
                         o.useStopBit = useStopBit;
 
                         ini.ReadINI(header, "DeviceName", "0", ref msg);
-                        o.module.ID = msg;
+                        // SaveSearchIOInfo writes "I-" (DCON) or "M-" (Modbus) before the module ID.
+                        o.module.ID = msg.StartsWith("I-") || msg.StartsWith("M-") ? msg.Substring(2) : msg;
                         ini.ReadINI(header, "Description", "0", ref msg);
                         o.module.ioDescr = msg;
                         ini.ReadINI(header, "IOType", "0", ref msg);
