@@ -140,10 +140,13 @@ namespace LANNOTRA.Tests
         [Fact]
         public void BrowserFixCreatesTheRegistryKey()
         {
+            string key = @"Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION";
+            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Wow6432Node\" + key, false);
+            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\" + key, false);
             Utility.IEbrowserFix();
-            string path = IntPtr.Size == 4 ? @"SOFTWARE\Wow6432Node\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION"
-                : @"SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION";
-            Assert.NotNull(Registry.LocalMachine.OpenSubKey(path));
+            // A 64-bit process writes under Wow6432Node, a 32-bit one under the plain path.
+            Assert.Equal(Environment.Is64BitProcess, Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\" + key) != null);
+            Assert.Equal(!Environment.Is64BitProcess, Registry.LocalMachine.OpenSubKey(@"SOFTWARE\" + key) != null);
         }
 
         [Fact]

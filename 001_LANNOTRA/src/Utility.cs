@@ -127,7 +127,7 @@ namespace LANNOTRA
 
         public static bool Is64bit()
         {
-            return (IntPtr.Size == 4);
+            return (IntPtr.Size == 8);
         }
 
         /// <summary>
@@ -164,11 +164,12 @@ namespace LANNOTRA
                     //檢查是否已存在該機碼
                     object o = rkLocalMachine.GetValue(appName2);
 
-                    // The first open was read-only, so the key is reopened writable before
-                    // SetValue. The result of GetValue above is not used in deciding what to
-                    // write.
+                    // The first open was read-only, so the key is closed and reopened writable
+                    // before SetValue. The result of GetValue above is not used in deciding what
+                    // to write.
+                    rkLocalMachine.Close();
                     rkLocalMachine = Registry.LocalMachine.OpenSubKey(subKeyPath, true);
-                    Registry.LocalMachine.CreateSubKey(subKeyPath);
+                    Registry.LocalMachine.CreateSubKey(subKeyPath).Close();
 
                     //判斷現在作業系統為哪個版本:要選擇哪一個IE 的core
                     System.Version ver = System.Environment.OSVersion.Version;
