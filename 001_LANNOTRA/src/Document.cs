@@ -121,6 +121,7 @@ namespace LANNOTRA
                 // A missing value takes the default that is written to the registry.
                 autoConfigPath = (string)exePath.GetValue("Path");
                 remoteConfigPath = (string)exePath.GetValue("Remote");
+                exePath.Close();
                 if (autoConfigPath == null)
                 {
                     autoConfigPath = pathInReg;
@@ -138,7 +139,7 @@ namespace LANNOTRA
 
                 if (dbg == true)
                 {
-                    TLog("OEM", (string)exePath.GetValue("Path"));
+                    TLog("OEM", autoConfigPath);
                 }
             }
             else
@@ -1348,9 +1349,8 @@ namespace LANNOTRA
                                                         if (!skipSendCmd)
                                                         {
                                                             Platform.ChangeToSlot((byte)slot);
-                                                            // ret is reused from GetModuleName. If a send is
-                                                            // skipped or throws, the switch and the "P" check
-                                                            // below see the previous value.
+                                                            // ret is reused from GetModuleName. A send that
+                                                            // throws sets 12, a failed command, below.
                                                             ret = IOAPI.doDCONCmd(io, debug, ref responseLen, o.DebugCmd[i], ref Response, ref chktype);
                                                         }
 
@@ -1358,6 +1358,7 @@ namespace LANNOTRA
                                                     catch (Exception e)
                                                     {
                                                         Console.WriteLine("SendCmd Exception " + i + "  " + o.DebugCmd[i] + "  " + skipSendCmd + "  " + e.Message);
+                                                        ret = 12;
                                                     }
 
                                                     if (!skipSendCmd)
@@ -1465,6 +1466,7 @@ namespace LANNOTRA
                                 catch (IOException)
                                 {
                                     Console.WriteLine("Exception ccxxffgg");
+                                    o.SlotStatus = AutoConfig.SLOTCMDFAIL;
                                 }
                             }
                             else
