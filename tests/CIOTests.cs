@@ -134,6 +134,7 @@ namespace LANNOTRA.Tests
             io.CloseTCP();
             Assert.Equal(0, peer.GetStream().Read(new byte[1], 0, 1));
             listener.Stop();
+            Assert.False(io.OpenTCP());
             Assert.False(new CIO { useInterface = 0 }.OpenTCP());
         }
 

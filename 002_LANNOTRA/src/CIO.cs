@@ -906,6 +906,10 @@ namespace LANNOTRA {
                     sta = true;
                 } catch (System.IO.IOException) {
                     sta = false;
+                } catch (SocketException) {
+                    // A refused or unreachable host: the client is closed again.
+                    tcpClient.Close();
+                    sta = false;
                 }
             } else {
                 sta = false;
