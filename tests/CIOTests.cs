@@ -153,6 +153,10 @@ namespace LANNOTRA.Tests
             DCONCmdList.LoadDCONCmd(other);
             Assert.False(other.hasDCONCmdList);
             Assert.Empty(other.dconTitleList);
+            CIO last = new CIO();
+            last.module.ID = "tDA1P1R1";
+            DCONCmdList.LoadDCONCmd(last);
+            Assert.Equal("$0060", last.dconCmdList[last.dconTitleList.IndexOf("READ_CH0_LAST_AO")]);
         }
     }
 }

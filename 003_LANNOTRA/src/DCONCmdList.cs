@@ -14,7 +14,7 @@ namespace LANNOTRA
         /// </summary>
         public static bool LoadDCONCmd(CIO io)
         {
-            bool b = false;
+            bool b = true;
             // The switch compares io.module.ID as exact, case-sensitive text. An ID such as
             // "7017f", or one with a stray space, matches no case and falls through to default. A
             // null ID also reaches default without throwing. A null io or io.module throws before
@@ -1214,7 +1214,7 @@ namespace LANNOTRA
                     io.dconTitleList.Add("READ_CH0_LAST_AO");
                     io.dconCmdList.Add("$006");
 
-                    io.dconTitleList.Add("READ_CH-1_AO_SAFE_VALUE");
+                    io.dconTitleList.Add("READ_CH0_AO_SAFE_VALUE");
                     io.dconCmdList.Add("~004");
 
                     io.dconTitleList.Add("GET_WDT_TIMER_ENABLE");
@@ -3610,7 +3610,7 @@ namespace LANNOTRA
                     io.dconCmdList.Add("$00C");
 
                     io.dconTitleList.Add("READ_CH0_LAST_AO");
-                    io.dconCmdList.Add("$0080");
+                    io.dconCmdList.Add("$0060");
 
                     io.dconTitleList.Add("READ_DI");
                     io.dconCmdList.Add("@00");
@@ -3893,10 +3893,11 @@ namespace LANNOTRA
                     io.hasDCONCmdList = true;
                     break;
 
-                // An unrecognised ID adds nothing and leaves hasDCONCmdList exactly as it was.
-                // This method only ever sets that flag to true and never clears it, so a true
-                // value left by an earlier call survives a later call that matches no case.
+                // An unrecognised ID adds nothing, gives false and leaves hasDCONCmdList exactly
+                // as it was. This method only ever sets that flag to true and never clears it, so
+                // a true value left by an earlier call survives a later call that matches no case.
                 default:
+                    b = false;
                     break;
             }
 
