@@ -80,15 +80,10 @@ namespace LANNOTRA {
         public List<ModbusReg> SaveModbusPool(bool needUpdate, bool showFile) {
             string modTablePath = Platform.GetAppPath() + "\\modbus\\" + module.ID + "_ModbusTable.txt";
             List<RegPair> sortedList = new List<RegPair>();
-            bool got0x46 = false;
             List<RegPair> doList = new List<RegPair>();
-            bool gotDO = false;
             List<RegPair> diList = new List<RegPair>();
-            bool gotDI = false;
             List<RegPair> aiList = new List<RegPair>();
-            bool gotAI = false;
             List<RegPair> aoList = new List<RegPair>();
-            bool gotAO = false;
             List<ModbusReg> orderedModPool = new List<ModbusReg>();
             
             string refList = Platform.GetAppPath() + "\\modbus\\codeList\\" + module.ID + "_ModbusCmdList.ini";
@@ -112,7 +107,6 @@ namespace LANNOTRA {
                 StreamWriter au = new StreamWriter(refList, false, System.Text.Encoding.Default);
                 au.WriteLine("#region " + module.ID);
                 au.WriteLine("case \"" + module.ID + "\":");
-                int cnt = 0;
                 foreach (ModbusReg cr in modPool) {
                     au.WriteLine("titleList.Add(\"" + cr.cmdName + "\");");
                     string u = cr.cmd;
@@ -638,8 +632,6 @@ namespace LANNOTRA {
         /// >> GET_XXX_Commands, SET_XXX_Commands, READ_XXX_Commands, and else.
         /// </summary>
         private List<DCONReg> SortDCON() {
-            bool allowWDT = false;
-
             List<DCONReg> setCmdPool = new List<DCONReg>();
             List<DCONReg> getCmdPool = new List<DCONReg>();
             List<DCONReg> readCmdPool = new List<DCONReg>();
@@ -854,8 +846,6 @@ namespace LANNOTRA {
             if (fileInfo.Exists) {
                 hasModbusTable = true;
                 StreamReader fileOpen = new StreamReader(refPath, System.Text.Encoding.Default);
-                int cnt = 0;
-                int cmdCnt = 0;
                 while (!fileOpen.EndOfStream) {
                     string newLine = fileOpen.ReadLine();
                     cmdString.Add(newLine);
@@ -1117,12 +1107,9 @@ namespace LANNOTRA {
             IOList = FileNameList(supportPath);
             bool Block = false;
             string modName = string.Empty;
-            string[] modNameList;
-            string IOName;
             string[] IONameList;
             string Legacy;
             bool DCON;
-            string Protocol;
             // A module counts as supported when its ini name equals the text before the first
             // underscore of some file in the protocol folder, such as a table file named by module
             // ID; each name is listed once.

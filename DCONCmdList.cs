@@ -1,5 +1,3 @@
-using LANNOTRA;
-
 namespace LANNOTRA
 {
     /// <summary>

@@ -59,7 +59,6 @@ namespace LANNOTRA
             //Open registry
 
             RegistryKey r = Registry.CurrentUser;
-            String s = string.Empty;
             RegistryKey exePath;
 
 
@@ -89,9 +88,6 @@ namespace LANNOTRA
             //If file exists open it
             if (fi.Exists)
             {
-
-                INI iniFile = new INI(configPath, true);
-
                 try
                 {
                     LoadSearchOption();
@@ -661,13 +657,6 @@ namespace LANNOTRA
 
         public static bool LoadSearchIOInfo()
         {
-            string[] platform = new string[10];
-
-            platform[0] = "PC";
-            platform[1] = "WINPAC";
-            platform[2] = "XPE";
-            platform[3] = "CE_XPE";
-
             string msg = string.Empty;
 
             // Loads only into an empty container, so existing scan results are never merged or
@@ -934,7 +923,6 @@ namespace LANNOTRA
         public static bool LoadLanguage(string id, string language, ref ArrayList key, ref ArrayList val)
         {
             string msg = string.Empty;
-            string allProp = string.Empty;
             string file = languagePath + "UI_English.ini";
             string useConfigFile = string.Empty;
             //read if ini exist or not
@@ -968,9 +956,6 @@ namespace LANNOTRA
 
             if (fi.Exists)
             {
-                //check language file once
-                INI ini2 = new INI(Document.modulePath + id + ".ini", false);
-
                 INI iniLanguage = new INI(Document.languagePath + id + ".ini", false);
                 iniLanguage.ReadINI(id, "TOTAL", "0", ref msg);
                 // TOTAL "0" also covers a missing language list file, so it returns false with
@@ -1035,7 +1020,6 @@ namespace LANNOTRA
         {
             INI ini;
             string msg = string.Empty;
-            string allProp = string.Empty;
 
             bool foundLanguage = false;
 
@@ -1063,9 +1047,8 @@ namespace LANNOTRA
                 }
             }
 
-            bool fi = FileExist(Document.modulePath + id + ".ini");
-            new FileInfo(Document.modulePath + id + ".ini");
-            if (fi == true)
+            bool moduleFileExists = FileExist(Document.modulePath + id + ".ini");
+            if (moduleFileExists == true)
             {
                 INI ini2 = new INI(Document.modulePath + id + ".ini", true);
                 ini2.ReadINI(id, "LANGUAGE", "NOTSAVED", ref msg);
@@ -1149,7 +1132,6 @@ namespace LANNOTRA
             FileInfo fi = new FileInfo(autoConfigPath + file);
             if (fi.Exists)
             {
-                AutoConfigStruct o = new AutoConfigStruct();
                 INI ini = new INI(autoConfigPath + file, false);
 
 
@@ -1543,8 +1525,6 @@ namespace LANNOTRA
                     for (short slot = 0; slot < Platform.GetSlotCount(); slot++)
                     {
                         Thread.Sleep(20);
-                        AutoConfigStruct o = new AutoConfigStruct();
-                        o.SlotStatus = -1;
                         ini.ReadINI("Slot" + slot.ToString(), "ID", "0", ref msg);
                         if (msg != "0")
                         {

@@ -5,7 +5,6 @@ namespace LANNOTRA
 	using System.Reflection;
 	using System.Data;
 	using System.Threading;
-	using System.Globalization;
 	using System.Collections.Generic;
 	using Microsoft.Win32;
 
@@ -90,9 +89,6 @@ namespace LANNOTRA
 		/// </summary>
 		public static void Init()
 		{
-			// Not assigned to the current thread, so this line does not change how the process
-			// parses numbers.
-			CultureInfo globalCultureInfo = new CultureInfo("en-US");
 			Var.Init();
 
 			try
@@ -178,15 +174,15 @@ namespace LANNOTRA
                     // the trailing comments.
                     if (ver.Major == 6 & ver.Minor == 1)
                     {		//Windows 7 or Windows Server 2008 R2
-                        rkLocalMachine.SetValue(appName2, (object)0x2328, RegistryValueKind.DWord);//9000
+                        rkLocalMachine.SetValue(appName2, 0x2328, RegistryValueKind.DWord);//9000
                     }
                     else if (ver.Major == 6 & ver.Minor == 2)
                     { 		//Windows 8 or Windows Server 2012
-                        rkLocalMachine.SetValue(appName2, (object)0x2710, RegistryValueKind.DWord); //10000
+                        rkLocalMachine.SetValue(appName2, 0x2710, RegistryValueKind.DWord); //10000
                     }
                     else if (ver.Major == 5 & ver.Minor == 1)
                     {		//Windows XP
-                        rkLocalMachine.SetValue(appName2, (object)0x1F40, RegistryValueKind.DWord); //8000
+                        rkLocalMachine.SetValue(appName2, 0x1F40, RegistryValueKind.DWord); //8000
                     }
 
                     //關閉連結
@@ -269,9 +265,7 @@ namespace LANNOTRA
 					IPlugin pObj = (IPlugin)assem.CreateInstance(io.module.moduleNameSpace + "." + io.module.moduleClass);
 
 					pObj.Execute(io, ifOffline);
-					string sX = string.Empty;
-					sX = "objList count = " + objList.Count.ToString() + "  LoadIO " + io.module.ID;
-					Document.TLog("DebugRU", sX);
+					Document.TLog("DebugRU", "objList count = " + objList.Count.ToString() + "  LoadIO " + io.module.ID);
 					// The entry is added only after Execute returns. A plugin whose Execute throws
 					// is never kept in the list.
 					objList.Add(pObj);
@@ -448,7 +442,7 @@ namespace LANNOTRA
 				// straight from its INI data and the slot is never queried over serial.
 				if (id != string.Empty)
 				{
-					io.module.ID = id.ToString();
+					io.module.ID = id;
 					io.module.moduleType = (short)MODULETYPE.BUILTINIO;
 					io.slotLocate = i;
 					Document.LoadModuleINI(io.module.ID, ref io);
@@ -640,8 +634,8 @@ namespace LANNOTRA
                 tempIO.module.Firmware = fm;
 
                 #region save original setting
-                byte priAddr = (byte)0;
-                byte priProtocol = (byte)0;
+                byte priAddr = 0;
+                byte priProtocol = 0;
                 m = new CmdDebug("GetModuleProtocol");
                 Protocol.GetModuleProtocol(tempIO, ref m, ref priAddr, ref priProtocol);
                 tempIO.supportedProtocol = priProtocol;
@@ -651,11 +645,11 @@ namespace LANNOTRA
                 string cmd1 = string.Empty;
 
                 m = new CmdDebug("GetModuleConfig");
-                byte parity = (byte)0;
-                byte datab = (byte)0;
-                byte stopb = (byte)0;
-                byte oldAddr = (byte)0;
-                byte newAddr = (byte)0;
+                byte parity = 0;
+                byte datab = 0;
+                byte stopb = 0;
+                byte oldAddr = 0;
+                byte newAddr = 0;
                 // The reply is parsed as four two-digit hex fields at characters 1-2, 3-4, 5-6 and
                 // 7-8. A shorter reply makes Substring throw, and nothing in this method catches
                 // that.
@@ -758,7 +752,7 @@ namespace LANNOTRA
         public static void SearchComport()
         {
             Utility.SearchRun = true;
-            short port = (short)sOption.portNumber;
+            short port = sOption.portNumber;
             short ret = (short)DCONERROR.RIGHTCMD;
             string resultID = string.Empty;
             ResetSearchTrace();
@@ -1142,7 +1136,7 @@ namespace LANNOTRA
         public static void SearchNormal()
         {
             Utility.SearchRun = true;
-            short port = (short)sOption.portNumber;
+            short port = sOption.portNumber;
             short ret = -1;
             short ret2 = -1;
             string resultID = string.Empty;
@@ -1657,7 +1651,7 @@ namespace LANNOTRA
         /// </summary>
         public static void SearchRU()
         {
-            short port = (short)sOption.portNumber;
+            short port = sOption.portNumber;
             short ret = -1;
             short ret2 = -1;
             string resultID = string.Empty;
@@ -1740,8 +1734,7 @@ namespace LANNOTRA
                             return;
                         }
 
-                        string Log1  = string.Format("SearchRun {0}, aa {1}, cc{2}", SearchRun, offset, j);
-                        Document.TLog("StopSearch", Log1 );
+                        Document.TLog("StopSearch", string.Format("SearchRun {0}, aa {1}, cc{2}", SearchRun, offset, j));
 
                         int baudIndex = (int)sOption.baudrate[j];
                         int baudrate = Var.BaudRateSelection[baudIndex];
@@ -2427,8 +2420,7 @@ namespace LANNOTRA
         public static string Float2Str(Single fv, int Numpoint, int decimal_point)
         {
             string tmp = string.Empty;
-            int op = decimal_point;
-            switch (op)
+            switch (decimal_point)
             {
                 case 0: 
                     tmp = String.Format("{0:00000}", fv);
@@ -2492,8 +2484,7 @@ namespace LANNOTRA
         public static string Double2Str(double fv, int Numpoint, int decimal_point)
         {
             string tmp = string.Empty;
-            int op = decimal_point;
-            switch (op)
+            switch (decimal_point)
             {
                 case 0:
                     tmp = String.Format("{0:00000}", fv);
