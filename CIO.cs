@@ -96,24 +96,24 @@ namespace LANNOTRA {
             // When writing files, the returned list stays empty; only the non-writing branch
             // builds the sorted pool.
             if (needUpdate) {
-                StreamWriter dO = new StreamWriter(refPath, false, System.Text.Encoding.Default);
+                StreamWriter tableWriter = new StreamWriter(refPath, false, System.Text.Encoding.Default);
                 string rawAddr = string.Empty;
                 //初始化表头
-                dO.WriteLine("#region " + module.ID);
-                dO.WriteLine("case " + '\"' + module.ID + '\"' + ":");
-                dO.WriteLine("hasCmd = false;");
-                dO.WriteLine("switch (cmdTitle)");
-                dO.WriteLine("{");
-                StreamWriter au = new StreamWriter(refList, false, System.Text.Encoding.Default);
-                au.WriteLine("#region " + module.ID);
-                au.WriteLine("case \"" + module.ID + "\":");
+                tableWriter.WriteLine("#region " + module.ID);
+                tableWriter.WriteLine("case " + '\"' + module.ID + '\"' + ":");
+                tableWriter.WriteLine("hasCmd = false;");
+                tableWriter.WriteLine("switch (cmdTitle)");
+                tableWriter.WriteLine("{");
+                StreamWriter listWriter = new StreamWriter(refList, false, System.Text.Encoding.Default);
+                listWriter.WriteLine("#region " + module.ID);
+                listWriter.WriteLine("case \"" + module.ID + "\":");
                 foreach (ModbusReg cr in modPool) {
-                    au.WriteLine("titleList.Add(\"" + cr.cmdName + "\");");
-                    string u = cr.cmd;
-                    string v = ":" + u.Replace(" ", "");
-                    au.WriteLine("rtuList.Add(\"" + u + "\");");
-                    au.WriteLine("asciiList.Add(\"" + v + "\");");
-                    au.WriteLine("modRecList.Add(\"" + cr.rec + "\");");
+                    listWriter.WriteLine("titleList.Add(\"" + cr.cmdName + "\");");
+                    string rtuCmd = cr.cmd;
+                    string asciiCmd = ":" + rtuCmd.Replace(" ", "");
+                    listWriter.WriteLine("rtuList.Add(\"" + rtuCmd + "\");");
+                    listWriter.WriteLine("asciiList.Add(\"" + asciiCmd + "\");");
+                    listWriter.WriteLine("modRecList.Add(\"" + cr.rec + "\");");
                     switch (cr.funCode) {
                         case 1:
                         case 5:
@@ -148,22 +148,22 @@ namespace LANNOTRA {
                             break;
                     }
                     
-                    dO.WriteLine("case \"" + cr.cmdName + "\":");
-                    dO.WriteLine("functionCode = 0x" + cr.funCode.ToString("X") + ";");
-                    dO.WriteLine("refAddr = " + cr.refAddr.ToString() + ";");
-                    dO.WriteLine("break;");
+                    tableWriter.WriteLine("case \"" + cr.cmdName + "\":");
+                    tableWriter.WriteLine("functionCode = 0x" + cr.funCode.ToString("X") + ";");
+                    tableWriter.WriteLine("refAddr = " + cr.refAddr.ToString() + ";");
+                    tableWriter.WriteLine("break;");
                 }
-                au.WriteLine("break;");
+                listWriter.WriteLine("break;");
                 
-                au.WriteLine("#endregion " + module.ID);
-                au.Flush();
-                au.Close();
+                listWriter.WriteLine("#endregion " + module.ID);
+                listWriter.Flush();
+                listWriter.Close();
 
-                dO.WriteLine("}");
-                dO.WriteLine("break;");
-                dO.WriteLine("#endregion " + module.ID);
-                dO.Flush();
-                dO.Close();
+                tableWriter.WriteLine("}");
+                tableWriter.WriteLine("break;");
+                tableWriter.WriteLine("#endregion " + module.ID);
+                tableWriter.Flush();
+                tableWriter.Close();
 
                 // Must run after the ini writes above, since it reads that file to build the
                 // sorted text table and then deletes it.
@@ -276,8 +276,8 @@ namespace LANNOTRA {
             if (fileInfo.Exists) {
                 StreamReader iniReader = new StreamReader(iniFile, System.Text.Encoding.Default);
                 while (!iniReader.EndOfStream) {
-                    string u = iniReader.ReadLine();
-                    if (u.IndexOf(@"[0x46_Registers]") >= 0) {
+                    string line = iniReader.ReadLine();
+                    if (line.IndexOf(@"[0x46_Registers]") >= 0) {
                         got_0x46 = true;
                         gotDO = false;
                         gotDI = false;
@@ -286,17 +286,17 @@ namespace LANNOTRA {
                     }
 
                     if (got_0x46) {
-                        if (u.IndexOf("=") >= 0) {
+                        if (line.IndexOf("=") >= 0) {
                             // Only the part before the first '=' is kept as the name; a name
                             // containing '=' is cut short.
-                            string[] part0x46 = u.Split('=');
+                            string[] part0x46 = line.Split('=');
                             RegPair r46 = new RegPair();
                             r46.Key = part0x46[0];
                             r46.Val = -1;
                             _0x46List.Add(r46);
                         }
                     }
-                    if (u.IndexOf(@"[DI_Registers]") >= 0) {
+                    if (line.IndexOf(@"[DI_Registers]") >= 0) {
                         got_0x46 = false;
                         gotDI = true;
                         gotDO = false;
@@ -305,8 +305,8 @@ namespace LANNOTRA {
                     }
 
                     if (gotDI) {
-                        if (u.IndexOf("=") >= 0) {
-                            string[] partDI = u.Split('=');
+                        if (line.IndexOf("=") >= 0) {
+                            string[] partDI = line.Split('=');
                             RegPair rDI = new RegPair();
                             rDI.Key = partDI[0];
                             // Values are the five-digit addresses written by SaveModbusPool; a
@@ -316,7 +316,7 @@ namespace LANNOTRA {
                             diList.Add(rDI);
                         }
                     }
-                    if (u.IndexOf(@"[DO_Registers]") >= 0) {
+                    if (line.IndexOf(@"[DO_Registers]") >= 0) {
                         got_0x46 = false;
                         gotDI = false;
                         gotDO = true;
@@ -325,15 +325,15 @@ namespace LANNOTRA {
                     }
 
                     if (gotDO) {
-                        if (u.IndexOf("=") >= 0) {
-                            string[] partDO = u.Split('=');
+                        if (line.IndexOf("=") >= 0) {
+                            string[] partDO = line.Split('=');
                             RegPair rDO = new RegPair();
                             rDO.Key = partDO[0];
                             rDO.Val = Convert.ToInt32(partDO[1]);
                             doList.Add(rDO);
                         }
                     }
-                    if (u.IndexOf(@"[AI_Registers]") >= 0) {
+                    if (line.IndexOf(@"[AI_Registers]") >= 0) {
                         got_0x46 = false;
                         gotDI = false;
                         gotDO = false;
@@ -342,8 +342,8 @@ namespace LANNOTRA {
                     }
 
                     if (gotAI) {
-                        if (u.IndexOf("=") >= 0) {
-                            string[] partAI = u.Split('=');
+                        if (line.IndexOf("=") >= 0) {
+                            string[] partAI = line.Split('=');
                             RegPair rAI = new RegPair();
                             rAI.Key = partAI[0];
                             rAI.Val = Convert.ToInt32(partAI[1]);
@@ -353,7 +353,7 @@ namespace LANNOTRA {
                     // This test matches "AO_Registers" anywhere in a line, without the brackets
                     // the other sections require, so a key containing that text also switches the
                     // section.
-                    if (u.IndexOf(@"AO_Registers") >= 0) {
+                    if (line.IndexOf(@"AO_Registers") >= 0) {
                         got_0x46 = false;
                         gotDI = false;
                         gotDO = false;
@@ -362,8 +362,8 @@ namespace LANNOTRA {
                     }
 
                     if (gotAO) {
-                        if (u.IndexOf("=") >= 0) {
-                            string[] partAO = u.Split('=');
+                        if (line.IndexOf("=") >= 0) {
+                            string[] partAO = line.Split('=');
                             RegPair rAO = new RegPair();
                             rAO.Key = partAO[0];
                             rAO.Val = Convert.ToInt32(partAO[1]);
@@ -376,11 +376,11 @@ namespace LANNOTRA {
                 // Overwrites the text table written by SaveModbusPool with the sorted per-section
                 // listing; the case-switch code it had just written survives only in the
                 // command-list file.
-                StreamWriter dO = new StreamWriter(refPath, false, System.Text.Encoding.Default);
+                StreamWriter tableWriter = new StreamWriter(refPath, false, System.Text.Encoding.Default);
                 if (_0x46List.Count > 0) {
-                    dO.WriteLine("\n\n********************************[0x46_Registers]********************************");
+                    tableWriter.WriteLine("\n\n********************************[0x46_Registers]********************************");
                     foreach (RegPair rp in _0x46List)
-                        dO.WriteLine("XXXXX = " + rp.Key);
+                        tableWriter.WriteLine("XXXXX = " + rp.Key);
                 }
 
                 doList.Sort(
@@ -389,9 +389,9 @@ namespace LANNOTRA {
                     }
                 );
                 if (doList.Count > 0) {
-                    dO.WriteLine("\n\n********************************[DO_Registers]********************************");
+                    tableWriter.WriteLine("\n\n********************************[DO_Registers]********************************");
                     foreach (RegPair rp in doList)
-                        dO.WriteLine(string.Format("{0:D5}", rp.Val) + " = " + rp.Key);
+                        tableWriter.WriteLine(string.Format("{0:D5}", rp.Val) + " = " + rp.Key);
                 }
 
                 diList.Sort(
@@ -400,9 +400,9 @@ namespace LANNOTRA {
                     }
                 );
                 if (diList.Count > 0) {
-                    dO.WriteLine("\n\n********************************[DI_Registers]********************************");
+                    tableWriter.WriteLine("\n\n********************************[DI_Registers]********************************");
                     foreach (RegPair rp in diList)
-                        dO.WriteLine(string.Format("{0:D5}", rp.Val) + " = " + rp.Key);
+                        tableWriter.WriteLine(string.Format("{0:D5}", rp.Val) + " = " + rp.Key);
                 }
 
                 aoList.Sort(
@@ -411,9 +411,9 @@ namespace LANNOTRA {
                     }
                 );
                 if (aoList.Count > 0) {
-                    dO.WriteLine("\n\n********************************[AO_Registers]********************************");
+                    tableWriter.WriteLine("\n\n********************************[AO_Registers]********************************");
                     foreach (RegPair rp in aoList)
-                        dO.WriteLine(string.Format("{0:D5}", rp.Val) + " = " + rp.Key);
+                        tableWriter.WriteLine(string.Format("{0:D5}", rp.Val) + " = " + rp.Key);
                 }
 
                 aiList.Sort(
@@ -422,13 +422,13 @@ namespace LANNOTRA {
                     }
                 );
                 if (aiList.Count > 0) {
-                    dO.WriteLine("\n\n********************************[AI_Registers]********************************");
+                    tableWriter.WriteLine("\n\n********************************[AI_Registers]********************************");
                     foreach (RegPair rp in aiList)
-                        dO.WriteLine(string.Format("{0:D5}", rp.Val) + " = " + rp.Key);
+                        tableWriter.WriteLine(string.Format("{0:D5}", rp.Val) + " = " + rp.Key);
                 }
 
-                dO.Flush();
-                dO.Close();
+                tableWriter.Flush();
+                tableWriter.Close();
             }
 
             // The intermediate ini file is deleted on every call, so LoadModbusTable later finds
@@ -459,30 +459,30 @@ namespace LANNOTRA {
             List<DCONReg> dCONPool = SortDCON();
 
             if (needUpdate) {
-                StreamWriter au = new StreamWriter(refList, false, System.Text.Encoding.Default);
-                StreamWriter dO = new StreamWriter(refFile, false, System.Text.Encoding.Default);
-                au.WriteLine("#region " + module.ID + " // cmd count = " + dCONPool.Count);
-                au.WriteLine("case \"" + module.ID + "\":");
+                StreamWriter listWriter = new StreamWriter(refList, false, System.Text.Encoding.Default);
+                StreamWriter tableWriter = new StreamWriter(refFile, false, System.Text.Encoding.Default);
+                listWriter.WriteLine("#region " + module.ID + " // cmd count = " + dCONPool.Count);
+                listWriter.WriteLine("case \"" + module.ID + "\":");
 
                 // The name, firmware and config queries are always written first with responses
                 // built from this module's own fields, whatever the pool holds; the matching pool
                 // entries are skipped below.
-                au.WriteLine("io.dconTitleList.Add(\"GET_MODULE_NAME\");");
-                au.WriteLine("io.dconCmdList.Add(\"$00M\");");
-                au.WriteLine("io.dconRecList.Add(\"" + string.Format("!00{0}", module.ID) + "\");");
-                dO.WriteLine(formatStr("$00M", 16, "=> ") + "GET_MODULE_NAME");
+                listWriter.WriteLine("io.dconTitleList.Add(\"GET_MODULE_NAME\");");
+                listWriter.WriteLine("io.dconCmdList.Add(\"$00M\");");
+                listWriter.WriteLine("io.dconRecList.Add(\"" + string.Format("!00{0}", module.ID) + "\");");
+                tableWriter.WriteLine(formatStr("$00M", 16, "=> ") + "GET_MODULE_NAME");
 
-                au.WriteLine("io.dconTitleList.Add(\"GET_MODULE_FIRMWARE\");");
-                au.WriteLine("io.dconRecList.Add(\"" + string.Format("!00{0}", module.Firmware) + "\");");
-                au.WriteLine("io.dconCmdList.Add(\"$00F\");");
-                dO.WriteLine(formatStr("$00F", 16, "=> ") + "GET_MODULE_FIRMWARE");
+                listWriter.WriteLine("io.dconTitleList.Add(\"GET_MODULE_FIRMWARE\");");
+                listWriter.WriteLine("io.dconRecList.Add(\"" + string.Format("!00{0}", module.Firmware) + "\");");
+                listWriter.WriteLine("io.dconCmdList.Add(\"$00F\");");
+                tableWriter.WriteLine(formatStr("$00F", 16, "=> ") + "GET_MODULE_FIRMWARE");
 
-                au.WriteLine("io.dconTitleList.Add(\"GET_MODULE_CONFIG\");");
-                au.WriteLine("io.dconCmdList.Add(\"$002\");");
+                listWriter.WriteLine("io.dconTitleList.Add(\"GET_MODULE_CONFIG\");");
+                listWriter.WriteLine("io.dconCmdList.Add(\"$002\");");
                 // Config response is "!" followed by address, TT, CC and FF each as two hex
                 // digits, so address 1 with TT 0x0D, CC 9 and FF 0 gives "!010D0900".
-                au.WriteLine("io.dconRecList.Add(\"" + string.Format("!{0:X2}{1:X2}{2:X2}{3:X2}", this.netAddress, this.TT, this.CC, this.FF) + "\");");
-                dO.WriteLine(formatStr("$002", 16, "=> ") + "GET_MODULE_CONFIG");
+                listWriter.WriteLine("io.dconRecList.Add(\"" + string.Format("!{0:X2}{1:X2}{2:X2}{3:X2}", this.netAddress, this.TT, this.CC, this.FF) + "\");");
+                tableWriter.WriteLine(formatStr("$002", 16, "=> ") + "GET_MODULE_CONFIG");
 
                 cnt += 3;
                 foreach (DCONReg dr in dCONPool) {
@@ -499,10 +499,10 @@ namespace LANNOTRA {
                         continue;
                     }
                     if (dr.cmdName == "SET_MODULE_CONFIG") {
-                        au.WriteLine("io.dconTitleList.Add(\"" + dr.cmdName + "\");");
-                        au.WriteLine("io.dconCmdList.Add(\"" + dr.cmd + "\");");
-                        au.WriteLine("io.dconRecList.Add(\"" + dr.rec + "\");");
-                        dO.WriteLine(formatStr(dr.cmd, 16, "=> ") + dr.cmdName);
+                        listWriter.WriteLine("io.dconTitleList.Add(\"" + dr.cmdName + "\");");
+                        listWriter.WriteLine("io.dconCmdList.Add(\"" + dr.cmd + "\");");
+                        listWriter.WriteLine("io.dconRecList.Add(\"" + dr.rec + "\");");
+                        tableWriter.WriteLine(formatStr(dr.cmd, 16, "=> ") + dr.cmdName);
                         cnt++;
                         dr.hasDefined = false;
                         continue;
@@ -526,15 +526,15 @@ namespace LANNOTRA {
                 // The protocol get and set pair is written in one fixed form instead of the pool's
                 // own protocol entries.
                 if (allowProtocol) {
-                    au.WriteLine("io.dconTitleList.Add(\"GET_MODULE_PROTOCOL\");");
-                    au.WriteLine("io.dconCmdList.Add(\"$00P\");");
-                    au.WriteLine("io.dconRecList.Add(\"" + string.Format("!00{0}{1}", this.useProtocol, this.supportedProtocol) + "\");");
-                    dO.WriteLine(formatStr("$00P", 16, "=> ") + "GET_MODULE_PROTOCOL");
+                    listWriter.WriteLine("io.dconTitleList.Add(\"GET_MODULE_PROTOCOL\");");
+                    listWriter.WriteLine("io.dconCmdList.Add(\"$00P\");");
+                    listWriter.WriteLine("io.dconRecList.Add(\"" + string.Format("!00{0}{1}", this.useProtocol, this.supportedProtocol) + "\");");
+                    tableWriter.WriteLine(formatStr("$00P", 16, "=> ") + "GET_MODULE_PROTOCOL");
 
-                    au.WriteLine("io.dconTitleList.Add(\"SET_MODULE_PROTOCOL\");");
-                    au.WriteLine("io.dconCmdList.Add(\"$00P1\");");
-                    au.WriteLine("io.dconRecList.Add(\"!00\");");
-                    dO.WriteLine(formatStr("$00P1", 16, "=> ") + "SET_MODULE_PROTOCOL");
+                    listWriter.WriteLine("io.dconTitleList.Add(\"SET_MODULE_PROTOCOL\");");
+                    listWriter.WriteLine("io.dconCmdList.Add(\"$00P1\");");
+                    listWriter.WriteLine("io.dconRecList.Add(\"!00\");");
+                    tableWriter.WriteLine(formatStr("$00P1", 16, "=> ") + "SET_MODULE_PROTOCOL");
 
                     cnt += 2;
                 }
@@ -552,10 +552,10 @@ namespace LANNOTRA {
                         dr.hasDefined = false;
                     } else {
                         if (dr.recStatus == "No Error") {
-                            au.WriteLine("io.dconTitleList.Add(\"" + dr.cmdName + "\");");
-                            au.WriteLine("io.dconCmdList.Add(\"" + dr.cmd + "\");");
-                            au.WriteLine("io.dconRecList.Add(\"" + dr.rec + "\");");
-                            dO.WriteLine(formatStr(dr.cmd, 16, "=> ") + dr.cmdName);
+                            listWriter.WriteLine("io.dconTitleList.Add(\"" + dr.cmdName + "\");");
+                            listWriter.WriteLine("io.dconCmdList.Add(\"" + dr.cmd + "\");");
+                            listWriter.WriteLine("io.dconRecList.Add(\"" + dr.rec + "\");");
+                            tableWriter.WriteLine(formatStr(dr.cmd, 16, "=> ") + dr.cmdName);
                             cnt++;
                             dr.hasDefined = false;
                         }
@@ -566,46 +566,46 @@ namespace LANNOTRA {
                     }
                 }
                 if (allowWDT) {
-                    au.WriteLine("io.dconTitleList.Add(\"GET_WDT_TIMER_ENABLE\");");
-                    au.WriteLine("io.dconCmdList.Add(\"~002\");");
-                    au.WriteLine("io.dconRecList.Add(\"!00FA\");");
-                    dO.WriteLine(formatStr("~002", 16, "=> ") + "GET_WDT_TIMER_ENABLE");
+                    listWriter.WriteLine("io.dconTitleList.Add(\"GET_WDT_TIMER_ENABLE\");");
+                    listWriter.WriteLine("io.dconCmdList.Add(\"~002\");");
+                    listWriter.WriteLine("io.dconRecList.Add(\"!00FA\");");
+                    tableWriter.WriteLine(formatStr("~002", 16, "=> ") + "GET_WDT_TIMER_ENABLE");
 
-                    au.WriteLine("io.dconTitleList.Add(\"SET_WDT_TIMER_ENABLE\");");
-                    au.WriteLine("io.dconCmdList.Add(\"~0030FA\");");
-                    au.WriteLine("io.dconRecList.Add(\"!00\");");
-                    dO.WriteLine(formatStr("~0030FA", 16, "=> ") + "SET_WDT_TIMER_ENABLE");
+                    listWriter.WriteLine("io.dconTitleList.Add(\"SET_WDT_TIMER_ENABLE\");");
+                    listWriter.WriteLine("io.dconCmdList.Add(\"~0030FA\");");
+                    listWriter.WriteLine("io.dconRecList.Add(\"!00\");");
+                    tableWriter.WriteLine(formatStr("~0030FA", 16, "=> ") + "SET_WDT_TIMER_ENABLE");
 
-                    au.WriteLine("io.dconTitleList.Add(\"READ_WDT_STATUS\");");
-                    au.WriteLine("io.dconCmdList.Add(\"~000\");");
-                    au.WriteLine("io.dconRecList.Add(\"!0000\");");
-                    dO.WriteLine(formatStr("~000", 16, "=> ") + "READ_WDT_STATUS");
+                    listWriter.WriteLine("io.dconTitleList.Add(\"READ_WDT_STATUS\");");
+                    listWriter.WriteLine("io.dconCmdList.Add(\"~000\");");
+                    listWriter.WriteLine("io.dconRecList.Add(\"!0000\");");
+                    tableWriter.WriteLine(formatStr("~000", 16, "=> ") + "READ_WDT_STATUS");
 
-                    au.WriteLine("io.dconTitleList.Add(\"CLEAR_WDT_ALARM\");");
-                    au.WriteLine("io.dconCmdList.Add(\"~001\");");
-                    au.WriteLine("io.dconRecList.Add(\"!00\");");
-                    dO.WriteLine(formatStr("~001", 16, "=> ") + "CLEAR_WDT_ALARM");
+                    listWriter.WriteLine("io.dconTitleList.Add(\"CLEAR_WDT_ALARM\");");
+                    listWriter.WriteLine("io.dconCmdList.Add(\"~001\");");
+                    listWriter.WriteLine("io.dconRecList.Add(\"!00\");");
+                    tableWriter.WriteLine(formatStr("~001", 16, "=> ") + "CLEAR_WDT_ALARM");
 
-                    au.WriteLine("io.dconTitleList.Add(\"HOST_OK\");");
-                    au.WriteLine("io.dconCmdList.Add(\"~**\");");
-                    dO.WriteLine(formatStr("~**", 16, "=> ") + "HOST_OK");
+                    listWriter.WriteLine("io.dconTitleList.Add(\"HOST_OK\");");
+                    listWriter.WriteLine("io.dconCmdList.Add(\"~**\");");
+                    tableWriter.WriteLine(formatStr("~**", 16, "=> ") + "HOST_OK");
 
                     // HOST_OK gets an empty response entry so the three lists keep equal length
                     // and matching indexes.
-                    au.WriteLine("io.dconRecList.Add(\"\");"); //No response for cmd "~**".
+                    listWriter.WriteLine("io.dconRecList.Add(\"\");"); //No response for cmd "~**".
 
                     cnt += 5;
                 }
 
-                au.WriteLine("io.hasDCONCmdList = true;");
-                au.WriteLine("break;");
+                listWriter.WriteLine("io.hasDCONCmdList = true;");
+                listWriter.WriteLine("break;");
                 // cnt counts every command written, including the fixed ones, so it can differ
                 // from the pool count in the region header.
-                au.WriteLine("#endregion " + module.ID + " //save count = " + cnt.ToString());
-                au.Flush();
-                au.Close();
-                dO.Flush();
-                dO.Close();
+                listWriter.WriteLine("#endregion " + module.ID + " //save count = " + cnt.ToString());
+                listWriter.Flush();
+                listWriter.Close();
+                tableWriter.Flush();
+                tableWriter.Close();
                 UpdateSupportIO(0); //20130606, 更新支援的IO清單。
             }
             
@@ -948,14 +948,14 @@ namespace LANNOTRA {
         /// 加入特殊指令。
         /// </summary>
         public bool AddServiceCmd(CmdDebug newCmd) {
-            bool sizeTest = false;
+            bool exists = false;
             CmdDebug cmpCmd = new CmdDebug("");
-            sizeTest = GetServiceCmd(newCmd.logName, ref cmpCmd);
-            if (!sizeTest)
+            exists = GetServiceCmd(newCmd.logName, ref cmpCmd);
+            if (!exists)
                 serviceList.Add(newCmd);
             // Returns true when the name already existed and nothing was added, false when the
             // command was appended.
-            return sizeTest;
+            return exists;
         }
 
         /// <summary>
@@ -968,7 +968,7 @@ namespace LANNOTRA {
             List<string> memoRec = new List<string>();
             List<string> tempFile = new List<string>();
             StreamWriter saveCSV = new StreamWriter(path + file, false, System.Text.Encoding.Default);
-            StreamWriter fileSpit = new StreamWriter(path + id + ".cs", false, System.Text.Encoding.Default);
+            StreamWriter codeWriter = new StreamWriter(path + id + ".cs", false, System.Text.Encoding.Default);
             // Both files are created for every protocol, but only protocol 1 writes content;
             // otherwise they are left empty.
             if (useProtocol == 0) {
@@ -1017,14 +1017,14 @@ namespace LANNOTRA {
                 tempFile.Add("#endregion " + id);
 
                 foreach (string s in tempFile) {
-                    fileSpit.WriteLine(s);
+                    codeWriter.WriteLine(s);
                 }
                 foreach (string s in memoRec) {
                     saveCSV.WriteLine(s);
                 }
             }
-            fileSpit.Flush();
-            fileSpit.Close();
+            codeWriter.Flush();
+            codeWriter.Close();
             saveCSV.Flush();
             saveCSV.Close();
         }
@@ -1101,15 +1101,15 @@ namespace LANNOTRA {
             }
             List<string> ModList = new List<string>();
             List<string> IOList = new List<string>();
-            List<string> noChanged = new List<string>();
+            List<string> nonSupport = new List<string>();
             List<string> Support = new List<string>();
             ModList = FileNameList(ModuleINIPath);
             IOList = FileNameList(supportPath);
             bool Block = false;
             string modName = string.Empty;
             string[] IONameList;
-            string Legacy;
-            bool DCON;
+            string prefix;
+            bool listed;
             // A module counts as supported when its ini name equals the text before the first
             // underscore of some file in the protocol folder, such as a table file named by module
             // ID; each name is listed once.
@@ -1121,14 +1121,14 @@ namespace LANNOTRA {
                     foreach (string IO in IOList) {
                         IONameList = IO.Split('_');
                         if (modName == IONameList[0]) {
-                            DCON = false;
+                            listed = false;
                             foreach (string name in Support) {
                                 if (name == modName) {
-                                    DCON = true;
+                                    listed = true;
                                     break;
                                 }
                             }
-                            if (!DCON) {
+                            if (!listed) {
                                 Support.Add(modName);
                                 Block = true;
                             }
@@ -1138,45 +1138,45 @@ namespace LANNOTRA {
                     Block = true;
                 if (!Block) {
                     // Needs a name of at least two characters; "PDS" is tested on the whole name.
-                    Legacy = modName.Substring(0, 2);
+                    prefix = modName.Substring(0, 2);
                     if (protocol <1) {
                         // Unsupported modules whose first two characters are in this prefix list
                         // are left out of the non-supported list; the Modbus list also leaves out
                         // 87 and 97.
-                        if (Legacy != "80"
-                                        && Legacy != "ET" && Legacy != "iP"
-                                        && Legacy != "84" && Legacy != "88"
-                                        && Legacy!= "8K"  && Legacy != "81"
-                                        && Legacy != "91" && Legacy != "WD"
-                                        && Legacy != "US" && Legacy != "RU"
+                        if (prefix != "80"
+                                        && prefix != "ET" && prefix != "iP"
+                                        && prefix != "84" && prefix != "88"
+                                        && prefix!= "8K"  && prefix != "81"
+                                        && prefix != "91" && prefix != "WD"
+                                        && prefix != "US" && prefix != "RU"
                                         && !modName.StartsWith("PDS"))
-                    noChanged.Add(modName);
+                    nonSupport.Add(modName);
                     } else {
-                        if (Legacy != "80" && Legacy != "87" && Legacy != "97"
-                                        && Legacy != "ET" && Legacy != "iP"
-                                        && Legacy != "84" && Legacy != "88"
-                                        && Legacy!= "8K"  && Legacy != "81"
-                                        && Legacy != "91" && Legacy != "WD"
-                                        && Legacy != "US" && Legacy != "RU"
+                        if (prefix != "80" && prefix != "87" && prefix != "97"
+                                        && prefix != "ET" && prefix != "iP"
+                                        && prefix != "84" && prefix != "88"
+                                        && prefix!= "8K"  && prefix != "81"
+                                        && prefix != "91" && prefix != "WD"
+                                        && prefix != "US" && prefix != "RU"
                                         && !modName.StartsWith("PDS"))
-                    noChanged.Add(modName);
+                    nonSupport.Add(modName);
                     }
                 }
             }
-            StreamWriter nRecord = new StreamWriter(supportPath + product + "SupportList.txt", false, System.Text.Encoding.Default);
+            StreamWriter supportWriter = new StreamWriter(supportPath + product + "SupportList.txt", false, System.Text.Encoding.Default);
             if (Support.Count > 0) {
                 foreach (string str in Support)
-                    nRecord.WriteLine(str);
+                    supportWriter.WriteLine(str);
             }
-            StreamWriter nRecord2 = new StreamWriter(supportPath + product + "NonSupportList.txt", false, System.Text.Encoding.Default);
-            if (noChanged.Count > 0) {
-                foreach (string str in noChanged)
-                    nRecord2.WriteLine(str);
+            StreamWriter nonSupportWriter = new StreamWriter(supportPath + product + "NonSupportList.txt", false, System.Text.Encoding.Default);
+            if (nonSupport.Count > 0) {
+                foreach (string str in nonSupport)
+                    nonSupportWriter.WriteLine(str);
             }
-            nRecord.Flush();
-            nRecord.Close();
-            nRecord2.Flush();
-            nRecord2.Close();
+            supportWriter.Flush();
+            supportWriter.Close();
+            nonSupportWriter.Flush();
+            nonSupportWriter.Close();
         }
 
         public static class Helper {

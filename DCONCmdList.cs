@@ -12,7 +12,7 @@ namespace LANNOTRA
         /// </summary>
         public static bool LoadDCONCmd(CIO io)
         {
-            bool b = true;
+            bool known = true;
             // The switch compares io.module.ID as exact, case-sensitive text. An ID such as
             // "7017f", or one with a stray space, matches no case and falls through to default. A
             // null ID also reaches default without throwing. A null io or io.module throws before
@@ -3895,11 +3895,11 @@ namespace LANNOTRA
                 // as it was. This method only ever sets that flag to true and never clears it, so
                 // a true value left by an earlier call survives a later call that matches no case.
                 default:
-                    b = false;
+                    known = false;
                     break;
             }
 
-            return b;
+            return known;
         }
         #endregion
 

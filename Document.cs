@@ -585,20 +585,20 @@ namespace LANNOTRA
             //Main loop
             for (int i = 0; i < interfaceCount; i++)
             {
-                ClientInterface IF = IOAPI.InterfaceContainer[i];
-                int deviceCount = IF.Count;
+                ClientInterface client = IOAPI.InterfaceContainer[i];
+                int deviceCount = client.Count;
                 ini.WriteINI("Interface_" + string.Format("{0:00}", i), "DeviceCount", deviceCount.ToString());
-                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "InterfaceType", IF.interfaceType.ToString());
-                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Port", IF.portIndex.ToString());
-                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Baudrate", IF._IOPort.BaudRate.ToString());
-                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Databit", IF._IOPort.DataBits.ToString());
-                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Parity", IF._IOPort.Parity.ToString());
-                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Stopbit", IF._IOPort.StopBits.ToString());
+                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "InterfaceType", client.interfaceType.ToString());
+                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Port", client.portIndex.ToString());
+                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Baudrate", client._IOPort.BaudRate.ToString());
+                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Databit", client._IOPort.DataBits.ToString());
+                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Parity", client._IOPort.Parity.ToString());
+                ini.WriteINI("Interface_" + string.Format("{0:00}", i), "Stopbit", client._IOPort.StopBits.ToString());
 
                 for (int j = 0; j < deviceCount; j++)
                 {
                     string header = "Interface_" + string.Format("{0:00}", i) + "_Device_" + string.Format("{0:000}", j);
-                    CIO io = IF[j];
+                    CIO io = client[j];
                     //use protocol" 0:dcon 1:modbus
                     if (io.useProtocol == (short)Utility.USE_PROTOCOL.U_DCON)
                     {
@@ -782,40 +782,40 @@ namespace LANNOTRA
                         for (int k = 0; k < serviceCnt; k++)
                         {
                             string serv = header + "_Service_" + string.Format("{0:00}", k);
-                            ServiceCmd i2 = new ServiceCmd();
+                            ServiceCmd cmd = new ServiceCmd();
                             ini.ReadINI(serv, "ServiceType", "0", ref msg);
-                            i2.serviceType = Convert.ToInt16(msg);
+                            cmd.serviceType = Convert.ToInt16(msg);
                             ini.ReadINI(serv, "ReadCmd", "0", ref msg);
-                            i2.readCmd = msg;
+                            cmd.readCmd = msg;
                             ini.ReadINI(serv, "ReadRegType", "0", ref msg);
-                            i2.readRegType = Convert.ToInt16(msg);
+                            cmd.readRegType = Convert.ToInt16(msg);
                             ini.ReadINI(serv, "ReadRegOffset", "0", ref msg);
-                            i2.readRegOffset = Convert.ToInt16(msg);
+                            cmd.readRegOffset = Convert.ToInt16(msg);
                             ini.ReadINI(serv, "ReadDataSize", "0", ref msg);
-                            i2.readRegDataSize = Convert.ToInt16(msg);
+                            cmd.readRegDataSize = Convert.ToInt16(msg);
                             ini.ReadINI(serv, "ReadRegCount", "0", ref msg);
-                            i2.readRegCount = Convert.ToInt16(msg);
+                            cmd.readRegCount = Convert.ToInt16(msg);
                             ini.ReadINI(serv, "ReadTypeCode", "0", ref msg);
-                            i2.readTypeCode = Convert.ToInt16(msg, 16);
+                            cmd.readTypeCode = Convert.ToInt16(msg, 16);
 
                             ini.ReadINI(serv, "WriteCmd", "0", ref msg);
-                            i2.writeCmd = msg;
+                            cmd.writeCmd = msg;
                             ini.ReadINI(serv, "WriteRegType", "0", ref msg);
-                            i2.writeRegType = Convert.ToInt16(msg);
+                            cmd.writeRegType = Convert.ToInt16(msg);
                             ini.ReadINI(serv, "WriteRegOffset", "0", ref msg);
-                            i2.writeRegOffset = Convert.ToInt16(msg);
+                            cmd.writeRegOffset = Convert.ToInt16(msg);
                             ini.ReadINI(serv, "WriteDataSize", "0", ref msg);
-                            i2.writeRegDataSize = Convert.ToInt16(msg);
+                            cmd.writeRegDataSize = Convert.ToInt16(msg);
                             ini.ReadINI(serv, "WriteRegCount", "0", ref msg);
 
-                            i2.writeRegCount = Convert.ToInt16(msg);
+                            cmd.writeRegCount = Convert.ToInt16(msg);
                             ini.ReadINI(serv, "WriteTypeCode", "0", ref msg);
-                            i2.writeTypeCode = Convert.ToInt16(msg, 16);
+                            cmd.writeTypeCode = Convert.ToInt16(msg, 16);
 
                             ini.ReadINI(serv, "UpdateInterval", "0", ref msg);
-                            i2.updateInterval = Convert.ToUInt32(msg);
+                            cmd.updateInterval = Convert.ToUInt32(msg);
 
-                            serviceList.Add(i2);
+                            serviceList.Add(cmd);
                         }
 
                         //Load counter & frequency channel info

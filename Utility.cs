@@ -645,39 +645,39 @@ namespace LANNOTRA
                 string cmd1 = string.Empty;
 
                 m = new CmdDebug("GetModuleConfig");
-                byte parity = 0;
-                byte datab = 0;
-                byte stopb = 0;
+                byte typeCode = 0;
+                byte dataFormat = 0;
+                byte baudCode = 0;
                 byte oldAddr = 0;
-                byte newAddr = 0;
+                byte testBaudCode = 0;
                 // The reply is parsed as four two-digit hex fields at characters 1-2, 3-4, 5-6 and
                 // 7-8. A shorter reply makes Substring throw, and nothing in this method catches
                 // that.
-                short o = IOAPI.doDCONCmd(tempIO, m, ref IOstatus, "$002", ref cmd1, ref crc);
-                if (o == (short)DCONERROR.RIGHTCMD)
+                short readRet = IOAPI.doDCONCmd(tempIO, m, ref IOstatus, "$002", ref cmd1, ref crc);
+                if (readRet == (short)DCONERROR.RIGHTCMD)
                 {
                     oldAddr = Convert.ToByte(cmd1.Substring(1, 2), 16);
-                    parity = Convert.ToByte(cmd1.Substring(3, 2), 16);
-                    stopb = Convert.ToByte(cmd1.Substring(5, 2), 16);
-                    datab = Convert.ToByte(cmd1.Substring(7, 2), 16);
+                    typeCode = Convert.ToByte(cmd1.Substring(3, 2), 16);
+                    baudCode = Convert.ToByte(cmd1.Substring(5, 2), 16);
+                    dataFormat = Convert.ToByte(cmd1.Substring(7, 2), 16);
 
-                    // The third field is changed for the test write. Values below 6 become 0x0A,
-                    // and others are lowered by one. For example, 0x0A gives 0x09 and 0x03 gives
-                    // 0x0A. Writing a value different from the current one shows that the module
-                    // really accepted the write.
-                    if (stopb < 6)
-                        newAddr = 0x0a;
+                    // The third field, the baud code, is changed for the test write. Values below 6
+                    // become 0x0A, and others are lowered by one. For example, 0x0A gives 0x09 and
+                    // 0x03 gives 0x0A. Writing a value different from the current one shows that the
+                    // module really accepted the write.
+                    if (baudCode < 6)
+                        testBaudCode = 0x0a;
                     else
-                        newAddr = (byte)(stopb - 1);
+                        testBaudCode = (byte)(baudCode - 1);
                     m = new CmdDebug("SetModuleConfig");
-                    cmd1 = string.Format("%00{0:X2}{1:X2}{2:X2}{3:X2}", oldAddr, parity, newAddr, datab);
+                    cmd1 = string.Format("%00{0:X2}{1:X2}{2:X2}{3:X2}", oldAddr, typeCode, testBaudCode, dataFormat);
                     short sRet = IOAPI.doDCONCmd(tempIO, m, ref IOstatus, cmd1, ref cmd1, ref crc);
                     #endregion
 
                     if (sRet == (short)DCONERROR.RIGHTCMD)
                     {
                         //Return to original setting
-                        cmd1 = string.Format("%00{0:X2}{1:X2}{2:X2}{3:X2}", oldAddr, parity, stopb, datab);
+                        cmd1 = string.Format("%00{0:X2}{1:X2}{2:X2}{3:X2}", oldAddr, typeCode, baudCode, dataFormat);
                         IOAPI.doDCONCmd(tempIO, m, ref IOstatus, cmd1, ref cmd1, ref crc);
                         result = true;
                         errCode = (short)DCONERROR.RIGHTCMD;
@@ -2753,14 +2753,14 @@ namespace LANNOTRA
                         }
 
                         //2. Confirm hotplug status by slot
-                        for (short ru1 = 0; ru1 < slotCount; ru1 ++)
+                        for (short ruSlot = 0; ruSlot < slotCount; ruSlot ++)
                         {
-                            m = new CmdDebug("GetHotSwapSlotStatus_" + ru1.ToString());
+                            m = new CmdDebug("GetHotSwapSlotStatus_" + ruSlot.ToString());
                             m.cmdType = (short)CmdDebugType.SPECIFIC;
-                            ret = RU87Protocol.GetHotSwapSlotStatus(io, ref m, ru1, ref slotID);
+                            ret = RU87Protocol.GetHotSwapSlotStatus(io, ref m, ruSlot, ref slotID);
                             if (ret == (int)DCONERROR.RIGHTCMD)
                             {
-                                io.module.slotStatus[ru1] = slotID;
+                                io.module.slotStatus[ruSlot] = slotID;
                             }
                         }
 
@@ -2768,7 +2768,7 @@ namespace LANNOTRA
                         AddIOToSearchPort(io);
 
                         //3.1 Add hotplug slot to searchList and all of RU IO List
-                        for (short ru1 = 0; ru1 < slotCount; ru1++)
+                        for (short ruSlot = 0; ruSlot < slotCount; ruSlot++)
                         {
                             CIO ruIO = new CIO();
                             ruIO.usePort = io.usePort;                   //the same com port
@@ -2792,13 +2792,13 @@ namespace LANNOTRA
                             if (rId.Substring(0, 2) == "RU" && fmVal >=(int)DCONFIRM.RU87P_RUN)
                             {
                                 if (io.netAddress >= (int)MODULEADD.RUN_CONTACT && bitArr[0] == 1)
-                                    ruIO.netAddress = (short)(io.netAddress + ru1 - (int)MODULEADD.RUN_CONTACT);
+                                    ruIO.netAddress = (short)(io.netAddress + ruSlot - (int)MODULEADD.RUN_CONTACT);
                                 else
-                                    ruIO.netAddress = (short)(io.netAddress + ru1 + (int)MODULEADD.OFFSET);
+                                    ruIO.netAddress = (short)(io.netAddress + ruSlot + (int)MODULEADD.OFFSET);
                             }
                             else
                             {
-                                ruIO.netAddress = (short)(io.netAddress + ru1 + (int)MODULEADD.OFFSET);
+                                ruIO.netAddress = (short)(io.netAddress + ruSlot + (int)MODULEADD.OFFSET);
                             }
 
                             string hotSlotID = string.Empty;
@@ -2806,21 +2806,21 @@ namespace LANNOTRA
                             // In a slot whose status is 0 or CONFIG_MODE, the module counts as
                             // hot-plugged only when its name matches the ID the unit reports for
                             // that slot.
-                            if(io.module.slotStatus[ru1] == 0 ||
-                               io.module.slotStatus[ru1] == (int)RUSLOTSTATUS.CONFIG_MODE)
+                            if(io.module.slotStatus[ruSlot] == 0 ||
+                               io.module.slotStatus[ruSlot] == (int)RUSLOTSTATUS.CONFIG_MODE)
                             {
-                                m = new CmdDebug("GetHotSwapSlotID_" + ru1.ToString());
-                                ret = RU87Protocol.GetHotSwapSlotID(io, ref m, ru1, ref hotSlotID);
+                                m = new CmdDebug("GetHotSwapSlotID_" + ruSlot.ToString());
+                                ret = RU87Protocol.GetHotSwapSlotID(io, ref m, ruSlot, ref hotSlotID);
                                 if (ret == (int)DCONERROR.RIGHTCMD)
                                 {
-                                    m = new CmdDebug("Get Module Name" + ru1.ToString());
+                                    m = new CmdDebug("Get Module Name" + ruSlot.ToString());
                                     ret = Protocol.GetModuleName(ruIO, ref ioID);
                                     if (ret == (int)DCONERROR.RIGHTCMD &&
                                        ioID.Length > (int)MODULESTR.MODUBS_RTU)
                                     {
                                         if (ioID == hotSlotID)
                                         {
-                                            ruIO.slotLocate = ru1;              // Hot-plug slot locate in backplane folder
+                                            ruIO.slotLocate = ruSlot;              // Hot-plug slot locate in backplane folder
                                             ruIO.module.ru87K = true;
                                         }
                                         else
@@ -2835,7 +2835,7 @@ namespace LANNOTRA
                             }
                             else
                             {
-                                m = new CmdDebug("Get Module Name" + ru1.ToString());
+                                m = new CmdDebug("Get Module Name" + ruSlot.ToString());
                                 ret = Protocol.GetModuleName(ruIO, ref ioID);
                                 if (ret == (int)DCONERROR.RIGHTCMD &&
                                    ioID.Length > (int)MODULESTR.MODUBS_RTU)
@@ -3410,40 +3410,40 @@ namespace LANNOTRA
         /// </summary>
         public static int ToFirmware(string firm)
         {
-            string[] reVal;
-            string[] firmA;
-            int rValinInt; 
+            string[] dotParts;
+            string[] commaParts;
+            int firmValue; 
             try
             {
                 if (firm.IndexOf(".") < 0 &&
                     firm.IndexOf(",") < 0)
                 {
-                    rValinInt = Convert.ToInt32(firm, 16);
+                    firmValue = Convert.ToInt32(firm, 16);
                 }
                 else
                 {
-                    char[] charSeparators = new char[]{'.'};
+                    char[] dotSeparators = new char[]{'.'};
                     // The test is > 0, so a string that starts with '.' goes to the comma branch.
                     if (firm.IndexOf(".") > 0)
                     {
-                        reVal = firm.Split(charSeparators);
-                        rValinInt = (Convert.ToInt32(reVal[0], 16) * 256 + Convert.ToInt32(reVal[1], 16));
+                        dotParts = firm.Split(dotSeparators);
+                        firmValue = (Convert.ToInt32(dotParts[0], 16) * 256 + Convert.ToInt32(dotParts[1], 16));
                     }
                     else
                     {
-                        char[] charSeparators2 = new char[]{','};
-                        firmA = firm.Split(charSeparators2);
-                        rValinInt = (Convert.ToInt32(firmA[0], 16) * 256 + Convert.ToInt32(firmA[1], 16));
+                        char[] commaSeparators = new char[]{','};
+                        commaParts = firm.Split(commaSeparators);
+                        firmValue = (Convert.ToInt32(commaParts[0], 16) * 256 + Convert.ToInt32(commaParts[1], 16));
                     }
                 }
             }
             catch (Exception e)
             {
                 Document.TLog("To Firmware Exception", e.Message);
-                rValinInt = 0;
+                firmValue = 0;
             }
 
-            return rValinInt;
+            return firmValue;
         }
 
         /// <summary>
