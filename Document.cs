@@ -438,8 +438,8 @@ namespace LANNOTRA
             // An inverted range resets the scan to the full address range 0 to 255.
             if (Utility.sOption.endAddress < Utility.sOption.startAddress) //sanity check 
             {
-                Utility.sOption.startAddress = 0;
-                Utility.sOption.endAddress = 255;
+                Utility.sOption.startAddress = (short)MODULEADD.DEFAULT;
+                Utility.sOption.endAddress = (short)MODULEADD.MAX;
             }
             ini.ReadINI("COM", "timeout", "300", ref tmp);
             if (dbg)
@@ -1193,7 +1193,7 @@ namespace LANNOTRA
                     // The port is opened at 115200 8-N-1 for the whole run. Both the failure path
                     // and the normal end close it, and a failed open returns false before any slot
                     // is examined.
-                    if (IOAPI.uart_Open(usePort, 115200, 8, 0, 1) == Constant.ERR_NoError)
+                    if (IOAPI.uart_Open(usePort, 115200, (byte)DATABIT.MODULE_DEFAULT, (byte)PARITY.MODULE_DEFAULT, (byte)STOPBIT.MODULE_DEFAULT) == Constant.ERR_NoError)
                     {
                         ini = new INI(autoConfigPath + file, false);
                         for (short slot = 0; slot < Platform.GetSlotCount(); slot++)
@@ -1276,14 +1276,14 @@ namespace LANNOTRA
                                     string ID = string.Empty;
 
                                     CIO io = new CIO();
-                                    io.useBaudrate = 10;
-                                    io.useDataBit = 8;
-                                    io.useParity = 0;
-                                    io.useStopBit = 1;
-                                    io.netAddress = 0;
+                                    io.useBaudrate = (int)BAUDRATE.MODULE_DEFAULT;
+                                    io.useDataBit = (short)DATABIT.MODULE_DEFAULT;
+                                    io.useParity = (short)PARITY.MODULE_DEFAULT;
+                                    io.useStopBit = (short)STOPBIT.MODULE_DEFAULT;
+                                    io.netAddress = (short)MODULEADD.DEFAULT;
                                     io.retry = 1;
                                     io.useTimeout = 100;
-                                    io.slotLocate = (byte)slot;
+                                    io.slotLocate = slot;
                                     io.usePort = usePort;
 
                                     // The slot must be selected before both the name query and
@@ -1309,14 +1309,14 @@ namespace LANNOTRA
 
                                                 //Fill relative information in CIO structure for SendCmd function
                                                 io.module.ID = ID;
-                                                io.slotLocate = (byte)slot;
+                                                io.slotLocate = slot;
                                                 io.usePort = usePort;
-                                                // Protocol 0 sends each command singly, with
-                                                // checksum off and a 200 ms timeout, overriding the
-                                                // 100 ms used for the name probe.
-                                                io.useProtocol = 0;//不需要連續命令
+                                                // DCON sends each command singly, with checksum
+                                                // off and a 200 ms timeout, overriding the 100 ms
+                                                // used for the name probe.
+                                                io.useProtocol = (short)INTERFACE.DCON;//不需要連續命令
                                                 io.useTimeout = 200;
-                                                io.useChecksum = 0;
+                                                io.useChecksum = (short)CHECKSUM.DISABLE;
 
                                                 for (int i = 0; i < totalMsg; i++)
                                                 {
@@ -1332,7 +1332,7 @@ namespace LANNOTRA
                                                         {
                                                             Platform.ChangeToSlot((byte)slot);
                                                             // ret is reused from GetModuleName. A send that
-                                                            // throws sets 12, a failed command, below.
+                                                            // throws sets PORT_FAILED, a failed command, below.
                                                             ret = IOAPI.doDCONCmd(io, debug, ref responseLen, o.DebugCmd[i], ref Response, ref chktype);
                                                         }
 
@@ -1340,7 +1340,7 @@ namespace LANNOTRA
                                                     catch (Exception e)
                                                     {
                                                         Console.WriteLine("SendCmd Exception " + i + "  " + o.DebugCmd[i] + "  " + skipSendCmd + "  " + e.Message);
-                                                        ret = 12;
+                                                        ret = IOAPI.PORT_FAILED;
                                                     }
 
                                                     if (!skipSendCmd)
@@ -1348,11 +1348,11 @@ namespace LANNOTRA
                                                         o.DebugRec[i] = Response;
 
                                                         // Return codes that are not listed leave the command
-                                                        // status at CMDNOEXECUTE. Code 16 leaves it
+                                                        // status at CMDNOEXECUTE. BUSY leaves it
                                                         // unchanged on purpose.
                                                         switch (ret)
                                                         {
-                                                            case 16:
+                                                            case IOAPI.BUSY:
                                                                 break;
 
                                                             case Constant.ERR_NoError:
@@ -1375,17 +1375,17 @@ namespace LANNOTRA
                                                                 }
                                                                 break;
 
-                                                            case 12:
+                                                            case IOAPI.PORT_FAILED:
                                                                 o.CmdExecuteStatus[i] = AutoConfig.CMDFAILED;
                                                                 o.SlotStatus = AutoConfig.SLOTCMDFAIL;
                                                                 break;
 
-                                                            case 15:
+                                                            case IOAPI.NO_RESPONSE:
                                                                 o.CmdExecuteStatus[i] = AutoConfig.CMDNORESPONSE;
                                                                 o.SlotStatus = AutoConfig.SLOTCMDFAIL;
                                                                 break;
 
-                                                            case 17:
+                                                            case IOAPI.CHECKSUM_ERROR:
                                                                 o.CmdExecuteStatus[i] = AutoConfig.CMDCHECKSUMERROR;
                                                                 o.SlotStatus = AutoConfig.SLOTCMDFAIL;
                                                                 break;
